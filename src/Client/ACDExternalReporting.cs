@@ -1,0 +1,28 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Device.Xsi.Client
+{
+    [GeneratedCode("xsd", "4.6.1055.0")]
+    [DebuggerStepThrough()]
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public class ACDExternalReporting
+    {
+        private ACDExternalReportingMode modeField;
+
+        /// <remarks/>
+        public ACDExternalReportingMode mode
+        {
+            get
+            {
+                return this.modeField;
+            }
+            set
+            {
+                this.modeField = value;
+            }
+        }
+    }
+}

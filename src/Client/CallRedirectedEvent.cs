@@ -1,0 +1,21 @@
+namespace Device.Xsi.Client;
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schema.broadsoft.com/xsi")]
+public class CallRedirectedEvent : EventData {
+    
+    private Call[] callsField;
+
+    /// <remarks/>
+    [System.Xml.Serialization.XmlArrayItemAttribute("call", IsNullable=false)]
+    public Call[] calls {
+        get {
+            return this.callsField;
+        }
+        set {
+            this.callsField = value;
+        }
+    }
+}

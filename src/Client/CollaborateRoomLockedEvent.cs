@@ -1,0 +1,20 @@
+namespace Device.Xsi.Client;
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schema.broadsoft.com/xsi")]
+public class CollaborateRoomLockedEvent : EventData {
+    
+    private CollaborateRoomParticipant collaborateRoomParticipantField;
+    
+    /// <remarks/>
+    public CollaborateRoomParticipant collaborateRoomParticipant {
+        get {
+            return this.collaborateRoomParticipantField;
+        }
+        set {
+            this.collaborateRoomParticipantField = value;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Device.Xsi.Client;
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schema.broadsoft.com/xsi")]
+public class CollaborateRoomParticipantLeftEvent : EventData {
+    
+    private string[] callIdsField;
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlArrayItemAttribute("callId", DataType="token", IsNullable=false)]
+    public string[] callIds {
+        get {
+            return this.callIdsField;
+        }
+        set {
+            this.callIdsField = value;
+        }
+    }
+}

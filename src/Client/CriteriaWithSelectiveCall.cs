@@ -1,0 +1,44 @@
+namespace Device.Xsi.Client
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schema.broadsoft.com/xsi")]
+    public class CriteriaWithSelectiveCall : Criteria
+    {
+        private SelectiveCallRejectionCriteriaFromDn criteriaFromDnField;
+    
+        private CallToNumber[] criteriaCallToNumberField;
+
+    /// <remarks/>
+    public SelectiveCallRejectionCriteriaFromDn criteriaFromDn
+    {
+        get
+        {
+            return this.criteriaFromDnField;
+        }
+        set
+        {
+            this.criteriaFromDnField = value;
+        }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
+    [System.Xml.Serialization.XmlArrayItemAttribute("callToNumber", IsNullable=false)]
+    public CallToNumber[] criteriaCallToNumber
+    {
+        get
+        {
+            return this.criteriaCallToNumberField;
+        }
+        set
+        {
+            this.criteriaCallToNumberField = value;
+        }
+    }
+    }
+}

@@ -1,0 +1,36 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Device.Xsi.Client
+{
+	[GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+	[DebuggerStepThroughAttribute()]
+	[XmlTypeAttribute(Namespace="http://schema.broadsoft.com/xsi")]
+	[XmlRootAttribute(Namespace="http://schema.broadsoft.com/xsi", IsNullable=false)]
+	public partial class DoNotDisturb : ActivatableServiceInfo
+	{
+		private bool ringSplashField;
+
+		private bool ringSplashFieldSpecified;
+
+		public bool ringSplash {
+			get {
+				return this.ringSplashField;
+			}
+			set {
+				this.ringSplashField = value;
+			}
+		}
+		
+		[XmlIgnoreAttribute()]
+		public bool ringSplashSpecified {
+			get {
+				return this.ringSplashFieldSpecified;
+			}
+			set {
+				this.ringSplashFieldSpecified = value;
+			}
+		}
+	}
+}

@@ -136,8 +136,8 @@ namespace Device.Xsi
             {
                 if (!_clients.TryGetValue(key, out client))
                 {
-                    var init = await XsiHttpClient.InitializeWith(action, credentials.Username, credentials.Password, credentials.AccessToken?.Value,
-                                                                         credentials.ServerOrDefault, Branding.Xsi.XsiEventsUrl.Value, Branding.Xsi.UserAgent);
+                    var init = await XsiHttpClient.Create(credentials.ServerOrDefault, Branding.Xsi.XsiEventsUrl.Value, action,
+                                                          credentials.Username, credentials.Password, credentials.AccessToken?.Value, Branding.Xsi.UserAgent);
                     init.Item2.Request += _OnRequest;
                     init.Item2.Response += _OnResponse;
 

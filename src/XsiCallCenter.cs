@@ -7,6 +7,7 @@ using UC.Common;
 using UC.Common.Device;
 using UC.Common.Device.Features;
 using UC.Common.Misc;
+using CallCenter = UC.Common.Device.CallCenter;
 
 namespace Device.Xsi
 {

@@ -182,7 +182,7 @@ namespace Device.Xsi
                                     // the others in the group are ignored.
                                     var first = _.First();
 
-                                    var isAllDevice = first.endpointType == AccessDeviceEndpointType.All && first.endpointTypeSpecified;
+                                    var isAllDevice = first.endpointType == Client.AccessDeviceEndpointType.All && first.endpointTypeSpecified;
 
                                     var deviceClass = DeviceClass.User;
                                     var deviceType = first.deviceType;

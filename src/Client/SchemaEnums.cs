@@ -113,7 +113,8 @@ namespace Device.Xsi.Client
         MusicOnHoldInternal,
         [XmlEnum("Flexible Seating Guest")]
         FlexibleSeatingGuest,
-        Mobility
+        Mobility,
+        All
     }
 
     [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
@@ -700,5 +701,86 @@ namespace Device.Xsi.Client
         GroupMailServer,
         [XmlEnum("Personal Mail Server")]
         PersonalMailServer
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public enum EventPackage
+    {
+        [XmlEnum("Advanced Call")]
+        AdvancedCallInformation,
+        [XmlEnum("Basic Call")]
+        BasicCall,
+        [XmlEnum("BroadWorks Anywhere")]
+        BroadWorksAnywhere,
+        [XmlEnum("Call Center Agent")]
+        CallCenterAgent,
+        [XmlEnum("Call Center Agent Monitoring")]
+        CallCenterAgentMonitoring,
+        [XmlEnum("Call Center Configuration")]
+        CallCenterConfiguration,
+        [XmlEnum("Call Center Monitoring")]
+        CallCenterMonitoring,
+        [XmlEnum("Call Center Queue")]
+        CallCenterQueue,
+        [XmlEnum("Call Forwarding Always")]
+        CallForwardingAlways,
+        [XmlEnum("Call Forwarding Always Secondary")]
+        CallForwardingAlwaysSecondary,
+        [XmlEnum("Call Forwarding Busy")]
+        CallForwardingBusy,
+        [XmlEnum("Call Forwarding No Answer")]
+        CallForwardingNoAnswer,
+        [XmlEnum("Call Park")]
+        CallPark,
+        [XmlEnum("Call Recording")]
+        CallRecording,
+        [XmlEnum("Call Transfer")]
+        CallTransfer,
+        [XmlEnum("Call Waiting")]
+        CallWaiting,
+        [XmlEnum("Collaborate Room")]
+        CollaborateRoom,
+        [XmlEnum("CommPilot Express")]
+        CommPilotExpress,
+        [XmlEnum("Do Not Disturb")]
+        DoNotDisturb,
+        [XmlEnum("Flexible Seating Guest")]
+        FlexibleSeatingGuest,
+        [XmlEnum("Hoteling Guest")]
+        HotelingGuest,
+        [XmlEnum("Last Number Redial")]
+        LastNumberRedial,
+        [XmlEnum("Meet Me Conference")]
+        MeetMeConference,
+        [XmlEnum("Music On Hold")]
+        MusicOnHold,
+        [XmlEnum("N-Way Call")]
+        NWayCall,
+        [XmlEnum("Personal Assistant")]
+        PersonalAssistant,
+        [XmlEnum("Push Notification Registration")]
+        PushNotificationRegistration,
+        [XmlEnum("Remote Office")]
+        RemoteOffice,
+        [XmlEnum("Route Point Queue")]
+        RoutePointQueue,
+        [XmlEnum("Security Classification")]
+        SecurityClassification,
+        [XmlEnum("Sequential Ring")]
+        SequentialRing,
+        [XmlEnum("Silent Alerting")]
+        SilentAlerting,
+        [XmlEnum("Simultaneous Ring Personal")]
+        SimultaneousRingPersonal,
+        [XmlEnum("Standard Call")]
+        StandardCall,
+        [XmlEnum("Third-Party Voice Mail Support")]
+        ThirdPartyVoiceMailSupport,
+        [XmlEnum("Three-Way Call")]
+        ThreeWayCall,
+        [XmlEnum("Voice Mail Message Summary")]
+        VoiceMailMessageSummary,
+        [XmlEnum("Voice Messaging")]
+        VoiceMessaging
     }
 }

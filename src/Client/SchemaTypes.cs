@@ -259,4 +259,198 @@ namespace Device.Xsi.Client
     public partial class ResponsePayloadEmptyRequestPayload
     {
     }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Profile
+    {
+        public UserDetails details { get; set; }
+
+        public UserAdditionalDetails additionalDetails { get; set; }
+
+        public int passwordExpiresDays { get; set; }
+
+        [XmlIgnore]
+        public bool passwordExpiresDaysSpecified { get; set; }
+
+        public string countryCode { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class UserAdditionalDetails
+    {
+        public string department { get; set; }
+
+        public string emailAddress { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Versions
+    {
+        public Commands commands { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class Commands
+    {
+        public string baseline { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Subscription
+    {
+        public EntityType targetIdType { get; set; }
+
+        [XmlIgnore]
+        public bool targetIdTypeSpecified { get; set; }
+
+        [XmlElement("event")]
+        public EventPackage @event { get; set; }
+
+        [XmlIgnore]
+        public bool eventSpecified { get; set; }
+
+        public int expires { get; set; }
+
+        [XmlIgnore]
+        public bool expiresSpecified { get; set; }
+
+        [XmlElement("channelSetId")]
+        public string Item { get; set; }
+
+        public string applicationId { get; set; }
+
+        public string subscriptionId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Channel
+    {
+        public string channelSetId { get; set; }
+
+        public string channelId { get; set; }
+
+        public int priority { get; set; }
+
+        [XmlIgnore]
+        public bool prioritySpecified { get; set; }
+
+        public int weight { get; set; }
+
+        [XmlIgnore]
+        public bool weightSpecified { get; set; }
+
+        public int expires { get; set; }
+
+        [XmlIgnore]
+        public bool expiresSpecified { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class CallCenter
+    {
+        public AgentState agentACDState { get; set; }
+
+        [XmlIgnore]
+        public bool agentACDStateSpecified { get; set; }
+
+        public string agentUnavailableCode { get; set; }
+
+        [XmlArrayItem("callCenterDetails", IsNullable = false)]
+        public CallCenterDetails[] callCenterList { get; set; }
+
+        public bool makeOutgoingCallsAsCallCenter { get; set; }
+
+        [XmlIgnore]
+        public bool makeOutgoingCallsAsCallCenterSpecified { get; set; }
+
+        public DNISKey outgoingCallDNIS { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class CallCenterDetails
+    {
+        public string serviceUserId { get; set; }
+
+        public bool available { get; set; }
+
+        [XmlIgnore]
+        public bool availableSpecified { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class DNISKey
+    {
+        public string serviceUserId { get; set; }
+
+        public string name { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Portal
+    {
+        public string oldPassword { get; set; }
+
+        public string newPassword { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class PreferredAnswerEndpoint
+    {
+        public PreferredEndpoint endpoint { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class PreferredEndpoint
+    {
+        public string deviceLinePort { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Enterprise
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Group
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Personal
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class EnterpriseCommon
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class GroupCommon
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class Calls
+    {
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class BusyLampField
+    {
+    }
 }

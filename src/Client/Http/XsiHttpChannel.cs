@@ -184,7 +184,7 @@ namespace Device.Xsi.Client.Http
                             // across two 4096-byte reads is decoded as replacement characters.
                             var text = Encoding.UTF8.GetString(buffer, 0, read);
                             var receivedMessage = await _connection.Print(false);
-                            _xsi.NotifyHttpDataEvent(new HttpDataEventArgs($"{receivedMessage}{Environment.NewLine}{text}"));
+                            _xsi.OnResponseReceived(new HttpDataEventArgs($"{receivedMessage}{Environment.NewLine}{text}"));
                             if (!OnData(text))
                             {
                                 break;

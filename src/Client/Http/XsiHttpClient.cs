@@ -430,6 +430,11 @@ namespace Device.Xsi.Client.Http
                 responseType);
         }
 
+        public async Task<T> FetchServiceAs<T>(string name)
+        {
+            return (T)await FetchService(name, typeof(T));
+        }
+
         public Task<Services> GetServices()
         {
             return RequestAsAsync<string, Services>(HttpMethod.Get, Actions, "v2.0/user/" + Username + "/services");

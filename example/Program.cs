@@ -1,0 +1,43 @@
+// Plays the host application's part: creates the XSI provider for the user on the command line
+// and prints what it reads from the server.
+// Usage: dotnet run --project example -- http://localhost:5080/com.broadsoft.xsi-actions alice alice-pass-1
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Device.Xsi;
+using UC.Common.Core;
+
+static class Program
+{
+    static async Task<int> Main(string[] args)
+    {
+        if (args.Length != 3)
+        {
+            Console.Error.WriteLine("usage: Example <server url> <user> <password>");
+            return 2;
+        }
+
+        var credentials = new LoginCredentials { Server = args[0], Username = args[1], Password = args[2] };
+        var provider = new HttpXsiProvider();
+
+        var profile = await provider.GetUserProfile(credentials);
+        Console.WriteLine($"Profile: {profile.Name}, {profile.Department}, {profile.Email}, user id {profile.UserId}, " +
+                          $"internal {profile.InternalTel}, external {profile.ExternalTel}, password expires {profile.PasswordExpiresUtc:u}");
+
+        foreach (var policy in await provider.GetPolicies(credentials, null))
+        {
+            Console.WriteLine($"Policy: {policy.PolicyFeature} {(policy.IsActive ? "active" : "inactive")} ({policy.Id})");
+        }
+
+        foreach (var device in await provider.GetDeviceProfiles(credentials))
+        {
+            Console.WriteLine($"Device profile: {device.Id} {device.DeviceClass} {device.DeviceType} server {device.Server} platform {device.PlatformVersion}");
+            foreach (var endpoint in device.DialingEndpoints ?? Array.Empty<UC.Common.Device.DialingEndpointInfo>())
+            {
+                Console.WriteLine($"  Dialing endpoint {endpoint.Ordinal}: {endpoint.Name} ({endpoint.Id})");
+            }
+        }
+
+        return 0;
+    }
+}

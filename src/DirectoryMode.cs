@@ -1,0 +1,9 @@
+namespace Device.Xsi
+{
+    /// <summary>Which directory the user's peers are read from.</summary>
+    public enum DirectoryMode
+    {
+        Enterprise,
+        Group
+    }
+}

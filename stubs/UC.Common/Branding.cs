@@ -1,0 +1,61 @@
+// Stand-in for the host application's SDK (UC.Common.Branding); not the host's own code.
+// The host reads its branding from its own package; here each value is a setting the host
+// (the example, a test) sets before it uses the plug-in.
+using System.Collections.Generic;
+
+namespace UC.Common.Branding
+{
+    public class Setting<T>
+    {
+        public Setting(T value = default(T))
+        {
+            Value = value;
+        }
+
+        public T Value { get; set; }
+    }
+
+    /// <summary>Branded strings looked up by key.</summary>
+    public class BrandedStrings
+    {
+        readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+
+        public string GetString(string key) => _values.TryGetValue(key, out var value) ? value : null;
+
+        public string TryGetStringOrDefault(string key, string defaultValue) => GetString(key) ?? defaultValue;
+    }
+
+    public static class Branding
+    {
+        public static BrandedStrings Current { get; } = new BrandedStrings();
+
+        public static class Xsi
+        {
+            public static Setting<string> XsiEventsUrl { get; } = new Setting<string>();
+
+            public static string UserAgent { get; set; }
+
+            public static string OAuthTokenPath { get; set; }
+
+            public static string ClientIdHeader { get; set; }
+
+            public static string ClientIdValue { get; set; }
+
+            public static Setting<string> FmcNameString { get; } = new Setting<string>();
+
+            public static Setting<bool> AllDevicesEndpoint { get; } = new Setting<bool>();
+
+            public static Setting<bool> RingAllDevices { get; } = new Setting<bool>();
+
+            /// <summary>The branding key that says whether a web desktop client is available.</summary>
+            public static string WdmAvailable { get; set; } = "xsi/wdmAvailable";
+        }
+
+        public static class Sip
+        {
+            public static Setting<string> TransportType { get; } = new Setting<string>();
+
+            public static Setting<int?> Port { get; } = new Setting<int?>();
+        }
+    }
+}

@@ -57,5 +57,25 @@ namespace UC.Common.Branding
 
             public static Setting<int?> Port { get; } = new Setting<int?>();
         }
+
+        public static class License
+        {
+            /// <summary>The licence server, "host" or "host:port".</summary>
+            public static Setting<string> Server { get; } = new Setting<string>();
+
+            public static Setting<LicenseMap> LicensesMap { get; } = new Setting<LicenseMap>(new LicenseMap());
+        }
+    }
+
+    /// <summary>Licence names by service name; an unknown service has none (null).</summary>
+    public class LicenseMap
+    {
+        readonly Dictionary<string, string> _names = new Dictionary<string, string>();
+
+        public string this[string key]
+        {
+            get => key != null && _names.TryGetValue(key, out var name) ? name : null;
+            set => _names[key] = value;
+        }
     }
 }

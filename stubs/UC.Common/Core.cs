@@ -114,4 +114,25 @@ namespace UC.Common.Core
 
         public IEnumerable<string> Others { get; set; }
     }
+
+    public interface ILicenseProvider : IProvider
+    {
+        Task<License[]> GetLicences(LoginCredentials credentials, string providerId);
+    }
+
+    public class License
+    {
+        public License(string name, string key, int count)
+        {
+            Name = name;
+            Key = key;
+            Count = count;
+        }
+
+        public string Name { get; }
+
+        public string Key { get; }
+
+        public int Count { get; }
+    }
 }

@@ -15,6 +15,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using UC.Common.Exceptions;
 using UC.Common.Logging;
+using UC.Common.Networking;
 
 namespace UC.Common.Extensions
 {
@@ -235,6 +236,44 @@ namespace UC.Common.Extensions
             var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             token.Register(() => completion.TrySetResult(true));
             return completion.Task;
+        }
+    }
+
+    public static class XmlExtensions
+    {
+        public static XDocument ToXDocument(this XmlDocument document) => XDocument.Load(new XmlNodeReader(document));
+
+        /// <summary>The attribute's value, or null when the element has no such attribute.</summary>
+        public static string GetAttributeValue(this XElement element, XName name) => element.Attribute(name)?.Value;
+
+        public static XElement WithAttribute(this XElement element, XName name, object value)
+        {
+            element.SetAttributeValue(name, value);
+            return element;
+        }
+
+        public static XElement WithValue(this XElement element, string value)
+        {
+            element.Value = value;
+            return element;
+        }
+
+        /// <summary>The document's text, beginning with its XML declaration as written in the document.</summary>
+        public static string SaveToString(this XDocument document) =>
+            document.Declaration == null ? document.ToString() : document.Declaration + Environment.NewLine + document.ToString();
+    }
+
+    public static class StreamExtensions
+    {
+        /// <summary>Reads up to <paramref name="size"/> bytes at a time into one reused buffer and hands each read to <paramref name="onData"/>, until cancelled or the stream ends.</summary>
+        public static async Task ReadForeverAsync(this Stream stream, CancellationToken token, OnDataDelegateAsync onData, int size)
+        {
+            var buffer = new byte[size];
+            int count;
+            while ((count = await stream.ReadAsync(buffer, 0, size, token)) > 0)
+            {
+                await onData(buffer, count);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using Device.Xsi.Client;
 using Device.Xsi.Client.EventArgs;
 using Device.Xsi.Client.Http;
 using Device.Xsi.Extensions;
+using Device.Xsi.Startup;
 using Nito.AsyncEx;
 using System;
 using System.Linq;
@@ -22,6 +23,7 @@ using SearchParameters = UC.Common.Core.SearchParameters;
 namespace Device.Xsi
 {
     using Call = UC.Common.Device.Call;
+    using CallCenter = Device.Xsi.Client.CallCenter;
 
     [DeviceDescription("XSI-HTTP", DeviceType = DeviceType.Red, Author = "Jane Doe")]
     public class HttpXsiDevice : XsiDevice, IDisposable
@@ -109,7 +111,7 @@ namespace Device.Xsi
 
         protected override Task<object> InnerLoad(DeviceLoadInfo cfg)
         {
-            var xsiConfig = new HttpXsiStartupInfo(cfg);
+            var xsiConfig = new HostStartupInfo(cfg);
             return Task.FromResult((object)xsiConfig);
         }
 
@@ -133,7 +135,7 @@ namespace Device.Xsi
         protected override async Task KeepAliveProc(DeviceBase.KeepAliveState arg)
         {
             Logger.Trace($"{this.VerboseDescription()} [XSI] starts KEEPALIVE");
-            var s = (HttpXsiStartupInfo) arg.InitialState;
+            var s = (HostStartupInfo) arg.InitialState;
 
             // Every pass starts from the normal interval; only the error delay below grows across
             // failures.
@@ -259,7 +261,7 @@ namespace Device.Xsi
 
         #region Private Methods
 
-        private async Task<bool> LetMeIn(HttpXsiStartupInfo info)
+        private async Task<bool> LetMeIn(HostStartupInfo info)
         {
             Logger.Trace($"{this.VerboseDescription()} channel used {info.Username}");
 
@@ -289,17 +291,16 @@ namespace Device.Xsi
                 // the new channel is created.
                 await this.SubscriptionManager.UpdateObject(x => Task.FromResult(new XsiSubscriptionManager()));
 
-                var tupleConnection = await XsiHttpClient.InitializeWith(
+                var tupleConnection = await XsiHttpClient.Create(
+                    info.Host,
+                    Branding.Xsi.XsiEventsUrl.Value,
                     client => client.GetUserProfile(),
                     info.Username,
                     info.Password,
                     info.AccessToken?.Value,
-                    info.Host,
-                    Branding.Xsi.XsiEventsUrl.Value,
                     Branding.Xsi.UserAgent,
-                    pendingConnectionsTimeout: 2,
-                    applicationId: GetApplicationId(true),
-                    applicationIdGb: GetApplicationId(false));
+                    primaryApplicationId: GetApplicationId(true),
+                    secondaryApplicationId: GetApplicationId(false));
 
                 var xsiClient = tupleConnection.Item2;
                 xsiClient.Request += this.XsiChannelOnServerRequest;
@@ -333,7 +334,7 @@ namespace Device.Xsi
                         {
                             supervisors = getSupervisors.Result;
                         }
-                        this.agentFeature.UpdateAgentSettings(callCenter, info, aCDAgentUnavailableCodes,
+                        this.agentFeature.Update(callCenter, info, aCDAgentUnavailableCodes,
                             supervisors);
                     }
                     else
@@ -461,7 +462,7 @@ namespace Device.Xsi
 
         private class XsiState : IDisposable
         {
-            public XsiState(XsiHttpClient xsi, XsiHttpChannel channel, HttpXsiStartupInfo info)
+            public XsiState(XsiHttpClient xsi, XsiHttpChannel channel, HostStartupInfo info)
             {
                 this.Xsi = xsi;
                 this.Channel = channel;
@@ -474,7 +475,7 @@ namespace Device.Xsi
 
             public XsiHttpChannel Channel { get; }
 
-            public HttpXsiStartupInfo Info { get; }
+            public HostStartupInfo Info { get; }
 
             /// <summary>
             /// Dispose releases only the client. Stop also stops and disposes the channel.

@@ -24,6 +24,22 @@ namespace Device.Xsi
         private readonly ACDDNIS _dnisDto;
         private readonly CallCenterDetails _ccDto;
 
+        /// <summary>
+        /// The call center with its disposition codes as outcomes and its DNIS as outgoing numbers.
+        /// </summary>
+        public XsiCallCenter(IAgentFeature owner, string id, string name, CallCenterDetails dto, UserDetailInfo[] supervisors, ACDCallDispostionCodes codes, ACDDNIS dnis)
+            : base(owner, id, name)
+        {
+            _ccDto = dto;
+            _dto = codes;
+            _dnisDto = dnis;
+            Supervisors = supervisors;
+            Outcomes = codes?.ToOutcomes(this) ?? new Outcome[0];
+            OutgoingNumbers = dnis?.ToDnisInfos(this) ?? new OutgoingNumber[0];
+        }
+
+        public UserDetailInfo[] Supervisors { get; }
+
         public ACDCallDispostionCodes DispostionCodesDto
         {
             get

@@ -118,19 +118,19 @@ namespace Device.Xsi
         /// <returns>Task async.</returns>
         protected abstract Task UnsubscribeUser(XsiSubscriptionManager.SubscriptionItem item);
         /// <summary>
-        ///     See <see cref="XsiProfileSettings.IServiceHost.FetchService" />.
+        ///     See <see cref="ProfileSettingSupport.IOperator.Get" />.
         /// </summary>
         protected abstract Task<object> FetchService(string name, Type responseType);
         /// <summary>
-        ///     See <see cref="XsiProfileSettings.IServiceHost.UpdateService" />.
+        ///     See <see cref="ProfileSettingSupport.IOperator.Put" />.
         /// </summary>
         protected abstract Task UpdateService(string name, object payload);
         /// <summary>
-        ///     See <see cref="XsiProfileSettings.IServiceHost.AddService" />.
+        ///     See <see cref="ProfileSettingSupport.IOperator.Post" />.
         /// </summary>
         protected abstract Task AddService(string xsiName, object payload);
         /// <summary>
-        ///     See <see cref="XsiProfileSettings.IServiceHost.DeleteService" />.
+        ///     See <see cref="ProfileSettingSupport.IOperator.Delete" />.
         /// </summary>
         protected abstract Task DeleteService(string xsiName);
         /// <summary>
@@ -814,7 +814,7 @@ namespace Device.Xsi
             }
         }
 
-        private class XsiProfileSettingsFeature : Feature<XsiDevice>, IProfileSettingsFeature, XsiProfileSettings.IServiceHost
+        private class XsiProfileSettingsFeature : Feature<XsiDevice>, IProfileSettingsFeature, ProfileSettingSupport.IOperator
         {
             public XsiProfileSettingsFeature(XsiDevice c)
                 : base(c)
@@ -824,7 +824,7 @@ namespace Device.Xsi
             public Task<IProfileSetting> FetchSetting(Type settingType)
             {
                 // First throws when no setting is registered for the type.
-                return XsiProfileSettings.All.First(c => c.SettingType == settingType).Fetch(this);
+                return ProfileSettingSupport.Mappings.First(c => c.XsiType == settingType).Get(this);
             }
 
             public async Task<IProfileSetting[]> FetchSettings()
@@ -833,14 +833,14 @@ namespace Device.Xsi
                 // name with its "setting" suffix removed.
                 var excludedSettingsList = Branding.Xsi.ExcludeCallSettingsStringArray.Value.ToSet(StringComparer.OrdinalIgnoreCase);
                 var bag = new ConcurrentBag<IProfileSetting>();
-                await Task.WhenAll(XsiProfileSettings.All.Where( z=>
+                await Task.WhenAll(ProfileSettingSupport.Mappings.Where( z=>
                     {
-                        var name = z.SettingType.Name;
+                        var name = z.XsiType.Name;
                         var nameS = name.StripSuffix("setting", StringComparison.OrdinalIgnoreCase);
                         return !(excludedSettingsList.Contains(name) || excludedSettingsList.Contains(nameS));
                     }).Select(z=>TaskUtils.WaitSilent(async ()=>
                 {
-                    var obj = await z.Fetch(this);
+                    var obj = await z.Get(this);
                     bag.Add(obj);
                 })));
                 return bag.ToArray();
@@ -849,25 +849,25 @@ namespace Device.Xsi
             public Task UpdateSetting(IProfileSetting callSetting)
             {
                 // The indexer throws for a setting type that is not registered.
-                return XsiProfileSettings.ByType[callSetting.GetType()].Update(this, callSetting);
+                return ProfileSettingSupport.MappingsByXsiType[callSetting.GetType()].Set(this, callSetting);
             }
 
-            public Task DeleteService(string xsiName)
+            public Task Delete(string xsiName)
             {
                 return Device.DeleteService(xsiName);
             }
 
-            public Task AddService(string xsiName, object payload)
+            public Task Post(string xsiName, object payload)
             {
                 return Device.AddService(xsiName, payload);
             }
 
-            public Task<object> FetchService(string name, Type responseType)
+            public Task<object> Get(string name, Type responseType)
             {
                 return Device.FetchService(name, responseType);
             }
 
-            public Task UpdateService(string name, object payload)
+            public Task Put(string name, object payload)
             {
                 return Device.UpdateService(name, payload);
             }

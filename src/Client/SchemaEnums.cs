@@ -96,7 +96,8 @@ namespace Device.Xsi.Client
         [XmlEnum("Dial Tone Timeout")]
         DialToneTimeout,
         [XmlEnum("Insufficient Credits")]
-        InsufficientCredits
+        InsufficientCredits,
+        Hangup
     }
 
     [XmlType(TypeName = "EndpointType", Namespace = "http://schema.broadsoft.com/xsi")]

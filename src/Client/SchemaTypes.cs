@@ -360,6 +360,9 @@ namespace Device.Xsi.Client
 
         public string agentUnavailableCode { get; set; }
 
+        [XmlIgnore]
+        public bool agentUnavailableCodeSpecified { get; set; }
+
         [XmlArrayItem("callCenterDetails", IsNullable = false)]
         public CallCenterDetails[] callCenterList { get; set; }
 
@@ -369,6 +372,9 @@ namespace Device.Xsi.Client
         public bool makeOutgoingCallsAsCallCenterSpecified { get; set; }
 
         public DNISKey outgoingCallDNIS { get; set; }
+
+        [XmlIgnore]
+        public bool outgoingCallDNISSpecified { get; set; }
     }
 
     [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
@@ -416,12 +422,66 @@ namespace Device.Xsi.Client
     [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
     public partial class Enterprise
     {
+        public int startIndex { get; set; }
+
+        public int numberOfRecords { get; set; }
+
+        public int totalAvailableRecords { get; set; }
+
+        [XmlArrayItem("directoryDetails", IsNullable = false)]
+        public UserAdditionalEnterpriseGroupDetails[] enterpriseDirectory { get; set; }
     }
 
     [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
     [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
     public partial class Group
     {
+        public int startIndex { get; set; }
+
+        public int numberOfRecords { get; set; }
+
+        public int totalAvailableRecords { get; set; }
+
+        [XmlArrayItem("directoryDetails", IsNullable = false)]
+        public UserAdditionalEnterpriseGroupDetails[] groupDirectory { get; set; }
+    }
+
+    [XmlType(Namespace = "http://schema.broadsoft.com/xsi")]
+    public partial class UserAdditionalEnterpriseGroupDetails : UserDetails
+    {
+        public UserAdditionalDetails additionalDetails { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]
+    [XmlRoot(Namespace = "http://schema.broadsoft.com/xsi", IsNullable = false)]
+    public partial class BroadWorksAnywhereLocation
+    {
+        public string phoneNumber { get; set; }
+
+        public string description { get; set; }
+
+        [XmlIgnore]
+        public bool descriptionSpecified { get; set; }
+
+        public bool active { get; set; }
+
+        [XmlIgnore]
+        public bool activeSpecified { get; set; }
+
+        public bool broadworksCallControl { get; set; }
+
+        [XmlIgnore]
+        public bool broadworksCallControlSpecified { get; set; }
+
+        public bool useDiversionInhibitor { get; set; }
+
+        [XmlIgnore]
+        public bool useDiversionInhibitorSpecified { get; set; }
+
+        public bool answerConfirmationRequired { get; set; }
+
+        [XmlIgnore]
+        public bool answerConfirmationRequiredSpecified { get; set; }
     }
 
     [XmlType(AnonymousType = true, Namespace = "http://schema.broadsoft.com/xsi")]

@@ -33,6 +33,18 @@ namespace UC.Common.Branding
         {
             public static Setting<string> XsiEventsUrl { get; } = new Setting<string>();
 
+            public static Setting<string> UserAgentString { get; } = new Setting<string>("UC");
+
+            public static Setting<bool> AllowRemoteDeviceConsult { get; } = new Setting<bool>();
+
+            public static Setting<IEnumerable<string>> ExcludeCallSettingsStringArray { get; } = new Setting<IEnumerable<string>>(new string[0]);
+
+            public static Setting<int> MakeCallRetryDelayMilliseconds { get; } = new Setting<int>();
+
+            public static Setting<bool> AllowSendDtmfAction { get; } = new Setting<bool>();
+
+            public static Setting<string> ImAddressField { get; } = new Setting<string>();
+
             public static string UserAgent { get; set; }
 
             public static string OAuthTokenPath { get; set; }

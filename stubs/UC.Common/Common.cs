@@ -5,6 +5,7 @@ namespace UC.Common
     public enum DeviceType
     {
         Unknown,
+        Red,
         XlinkSip,
         XlinkXmpp,
         TetrixLink,
@@ -12,5 +13,66 @@ namespace UC.Common
         TDesk,
         Xmobile,
         Cisco_Switch
+    }
+
+    /// <summary>The state of a call as the host shows it; -1 stands for "no state".</summary>
+    public enum CallState
+    {
+        Idle,
+        Pending,
+        Reserved,
+        Alerting,
+        Incoming,
+        Outgoing,
+        Connecting,
+        Connected,
+        ConnectedInactive,
+        OnHold,
+        Conference,
+        Disconnecting,
+        Terminated,
+        Diverted
+    }
+
+    public enum AgentState
+    {
+        Available,
+        Unavailable,
+        WrapUp,
+        SignOut
+    }
+
+    public enum CallDirection
+    {
+        Inbound,
+        Outbound,
+        Incoming = Inbound,
+        Outgoing = Outbound
+    }
+
+    public enum HookState
+    {
+        Idle,
+        OnHook,
+        OffHook,
+        Registered,
+        Failed,
+        Lost,
+        Invalid
+    }
+
+    public enum SimultaneousRing
+    {
+        DoNotRingWhenOnACall,
+        RingAllCalls
+    }
+
+    /// <summary>What the host's environment enables; the host sets it before it loads devices.</summary>
+    public static class UcEnvironment
+    {
+        public static bool IsCallCenterEnabled { get; set; }
+
+        /// <summary>The most peers a directory fetch may return, and its page size.</summary>
+        public static int MaximumPeerFetchSize { get; set; } = 1000;
     }
 }

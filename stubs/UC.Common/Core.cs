@@ -113,6 +113,12 @@ namespace UC.Common.Core
         public string EmailAddress { get; set; }
 
         public IEnumerable<string> Others { get; set; }
+
+        /// <summary>The first result wanted, counted from 0.</summary>
+        public int Offset { get; set; }
+
+        /// <summary>How many results are wanted.</summary>
+        public int Count { get; set; }
     }
 
     public interface ILicenseProvider : IProvider

@@ -1,6 +1,7 @@
 // Stand-in for the host application's SDK (UC.Common.Device); not the host's own code.
 using System.Collections.Generic;
 using UC.Common.Core;
+using UC.Common.Device.Features;
 
 namespace UC.Common.Device
 {
@@ -98,11 +99,25 @@ namespace UC.Common.Device
             new DialingEndpointInfo(ringAllDevices ? "All devices" : "None set", NoneSetId, null, DeviceClass.User, true);
     }
 
+    /// <summary>A call center queue the user works for as an agent.</summary>
     public class CallCenter
     {
-        public string Id { get; protected set; }
+        protected CallCenter(IAgentFeature feature, string id, string name)
+        {
+            Feature = feature;
+            Id = id;
+            Name = name;
+        }
 
-        public string Name { get; protected set; }
+        public IAgentFeature Feature { get; }
+
+        public string Id { get; }
+
+        public string Name { get; }
+
+        public Outcome[] Outcomes { get; protected set; }
+
+        public OutgoingNumber[] OutgoingNumbers { get; protected set; }
     }
 
     /// <summary>A disposition code an agent can set on a call center call.</summary>
@@ -153,13 +168,5 @@ namespace UC.Common.Device
         public string Code { get; }
 
         public string Description { get; }
-    }
-}
-
-namespace UC.Common.Device.Features
-{
-    /// <summary>A feature a device offers the host.</summary>
-    public interface IFeature
-    {
     }
 }

@@ -40,6 +40,20 @@ namespace UC.Common.Exceptions
         public FailureType Failure { get; }
     }
 
+    public class MaximumPeerFetchSizeExceededException : Exception
+    {
+        public MaximumPeerFetchSizeExceededException(int maximum, int available)
+            : base($"The directory holds {available} peers, more than the {maximum} that may be fetched")
+        {
+            Maximum = maximum;
+            Available = available;
+        }
+
+        public int Maximum { get; }
+
+        public int Available { get; }
+    }
+
     /// <summary>An error whose message the host shows the user as it is.</summary>
     public class UserFriendlyException : Exception
     {

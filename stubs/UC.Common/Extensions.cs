@@ -85,6 +85,23 @@ namespace UC.Common.Extensions
                 return new XmlSerializer(type).Deserialize(reader);
             }
         }
+
+        public static string StripSuffix(this string s, string suffix, StringComparison comparison) =>
+            s != null && s.EndsWith(suffix, comparison) ? s.Substring(0, s.Length - suffix.Length) : s;
+
+        public static bool IsEmailString(this string s) => s.SplitEmailString(out _, out _);
+
+        /// <summary>Splits user@domain; false for anything else.</summary>
+        public static bool SplitEmailString(this string s, out string user, out string domain)
+        {
+            var at = s?.IndexOf('@') ?? -1;
+            var ok = at > 0 && at < s.Length - 1 && s.IndexOf('@', at + 1) < 0;
+            user = ok ? s.Substring(0, at) : null;
+            domain = ok ? s.Substring(at + 1) : null;
+            return ok;
+        }
+
+        public static string ToEmailString(this string user, string domain) => user + "@" + domain;
     }
 
     public static class ObjectExtensions
@@ -117,6 +134,34 @@ namespace UC.Common.Extensions
                     new XmlSerializer(o.GetType()).Serialize(writer, o, namespaces);
                 }
                 return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
+        public static T Cast<T>(this object o) where T : class => o as T;
+
+        public static R If<T, R>(this T o, Func<T, bool> predicate, Func<T, R> whenTrue, Func<T, R> whenFalse) =>
+            predicate(o) ? whenTrue(o) : whenFalse(o);
+
+        public static R IfNotNullOrDefault<T, R>(this T o, Func<T, R> f) => o == null ? default(R) : f(o);
+
+        public static R IfNullOrDefault<T, R>(this T o, Func<T, R> whenNull, Func<T, R> otherwise) => o == null ? whenNull(o) : otherwise(o);
+
+        public static DateTime DateTimeFromUnixTimestampMillis(this long millis) => DateTimeOffset.FromUnixTimeMilliseconds(millis).UtcDateTime;
+
+        /// <summary>The first exception of type T in the exception, its inner exceptions and those of aggregates.</summary>
+        public static T FindException<T>(this Exception e) where T : Exception => e.EnumerateInnerExceptions().OfType<T>().FirstOrDefault();
+
+        public static IEnumerable<Exception> EnumerateInnerExceptions(this Exception e)
+        {
+            if (e == null)
+            {
+                yield break;
+            }
+            yield return e;
+            var inner = e is AggregateException aggregate ? aggregate.InnerExceptions : (IEnumerable<Exception>)new[] { e.InnerException };
+            foreach (var nested in inner.SelectMany(i => i.EnumerateInnerExceptions()))
+            {
+                yield return nested;
             }
         }
     }
@@ -153,6 +198,23 @@ namespace UC.Common.Extensions
             dictionary.Add(key, value);
             return dictionary;
         }
+
+        public static HashSet<T> ToSet<T>(this IEnumerable<T> source, IEqualityComparer<T> comparer) =>
+            new HashSet<T>(source ?? Enumerable.Empty<T>(), comparer);
+
+        public static T Optional<T>(this IList<T> list, int index) => index >= 0 && index < list.Count ? list[index] : default(T);
+
+        public static T[] ToArrayOrNullIfEmpty<T>(this IEnumerable<T> source)
+        {
+            var array = source.ToArray();
+            return array.Length == 0 ? null : array;
+        }
+
+        public static Dictionary<TValue, TKey> Reverse<TKey, TValue>(this Dictionary<TKey, TValue> dictionary) =>
+            dictionary.ToDictionary(p => p.Value, p => p.Key);
+
+        public static bool TryRemove<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, out TValue value) =>
+            dictionary.TryGetValue(key, out value) && dictionary.Remove(key);
     }
 
     public static class HttpExtensions

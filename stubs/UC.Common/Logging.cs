@@ -20,6 +20,8 @@ namespace UC.Common.Logging
 
         public static void Debug(string message, string source = null, string member = null, int line = 0) => Write("DEBUG", message, source);
 
+        public static void Warning(string message, string source = null, string member = null, int line = 0) => Write("WARN", message, source);
+
         public static void Error(string message, string source = null, string member = null, int line = 0) => Write("ERROR", message, source);
 
         public static void Exception(Exception ex, string source = null, string member = null, int line = 0) => Write("ERROR", ex?.ToString(), source);
@@ -28,7 +30,9 @@ namespace UC.Common.Logging
     public enum DataDirection
     {
         In,
-        Out
+        Out,
+        Incoming = In,
+        Outgoing = Out
     }
 
     /// <summary>The host's log of the data its plug-ins exchange with servers.</summary>

@@ -3,11 +3,14 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
+using Nito.AsyncEx;
+using UC.Common.EventArgs;
 
 namespace UC.Common.Misc
 {
@@ -226,6 +229,169 @@ namespace UC.Common.Misc
                 }
             }
             Fallback?.Invoke(document);
+        }
+    }
+
+    /// <summary>The keys a device's update touched.</summary>
+    public class UpdateResult
+    {
+        readonly HashSet<string> _keys;
+
+        public UpdateResult(IEnumerable<string> keys)
+        {
+            _keys = new HashSet<string>(keys);
+        }
+
+        public bool Contains(string key) => _keys.Contains(key);
+    }
+
+    /// <summary>Named values a device publishes to the host.</summary>
+    public class Bundle
+    {
+        readonly ConcurrentDictionary<string, object> _values;
+
+        Bundle(IDictionary<string, object> values)
+        {
+            _values = new ConcurrentDictionary<string, object>(values);
+        }
+
+        public event EventHandler<UpdatedEventArgs> Updated;
+
+        public static Bundle FromDictionary(Dictionary<string, object> values) => new Bundle(values);
+
+        /// <summary>Merges the values in and raises <see cref="Updated"/> with the keys whose value changed, if any.</summary>
+        public UpdateResult UpdateFrom(IDictionary<string, object> values)
+        {
+            var changed = values.Where(v => !_values.TryGetValue(v.Key, out var old) || !Equals(old, v.Value)).Select(v => v.Key).ToList();
+            foreach (var key in changed)
+            {
+                _values[key] = values[key];
+            }
+            var result = new UpdateResult(changed);
+            if (changed.Count > 0)
+            {
+                Updated?.Invoke(this, new UpdatedEventArgs(result));
+            }
+            return result;
+        }
+
+        public bool GetAs<T>(string key, out T value)
+        {
+            if (_values.TryGetValue(key, out var o) && o is T t)
+            {
+                value = t;
+                return true;
+            }
+            value = default(T);
+            return false;
+        }
+    }
+
+    public static class BundleKeys
+    {
+        public const string Available = "available";
+        public const string AverageHandlingTime = "averageHandlingTime";
+        public const string AverageSpeedOfAnswer = "averageSpeedOfAnswer";
+        public const string LongestWaitTime = "longestWaitTime";
+        public const string ExpectedWaitTime = "expectedWaitTime";
+        public const string NumAgentsAssigned = "numAgentsAssigned";
+        public const string NumAgentsStaffed = "numAgentsStaffed";
+        public const string NumAgentsStaffedIdle = "numAgentsStaffedIdle";
+        public const string NumAgentsStaffedUnavailable = "numAgentsStaffedUnavailable";
+        public const string NumCallsInQueue = "numCallsInQueue";
+        public const string UserAgentState = "userAgentState";
+    }
+
+    /// <summary>
+    /// One value behind an async reader/writer lock. The Update* forms run under the writer lock
+    /// and store what they produce; the *OnException forms store what the error handler returns
+    /// and rethrow. With <c>throwIfNull</c> a missing value fails before the delegate runs.
+    /// </summary>
+    public class AsyncLocked<T> where T : class
+    {
+        readonly AsyncReaderWriterLock _lock = new AsyncReaderWriterLock();
+        T _value;
+
+        public AsyncLocked()
+        {
+        }
+
+        public AsyncLocked(T value)
+        {
+            _value = value;
+        }
+
+        public async Task<R> ReaderLockForResult<R>(Func<T, Task<R>> f)
+        {
+            using (await _lock.ReaderLockAsync())
+            {
+                return await f(_value);
+            }
+        }
+
+        public Task WriterLock(Func<T, Task> f, bool throwIfNull = true) =>
+            WriterLockForResult(async value => { await f(value); return true; }, throwIfNull);
+
+        public async Task<R> WriterLockForResult<R>(Func<T, Task<R>> f, bool throwIfNull = true)
+        {
+            using (await _lock.WriterLockAsync())
+            {
+                return await f(Checked(throwIfNull));
+            }
+        }
+
+        public async Task UpdateObject(Func<T, Task<T>> f)
+        {
+            using (await _lock.WriterLockAsync())
+            {
+                _value = await f(_value);
+            }
+        }
+
+        public async Task<R> UpdateObjectForResult<R>(Func<T, Task<Tuple<R, T>>> f, Func<T, Exception, Task<T>> onException)
+        {
+            using (await _lock.WriterLockAsync())
+            {
+                try
+                {
+                    var result = await f(_value);
+                    _value = result.Item2;
+                    return result.Item1;
+                }
+                catch (Exception ex) when (onException != null)
+                {
+                    _value = await onException(_value, ex);
+                    throw;
+                }
+            }
+        }
+
+        public Task UpdateObjectOnException(Func<T, Task> f, Func<T, Exception, Task<T>> onException, bool throwIfNull = true) =>
+            UpdateObjectForResultOnException(async value => { await f(value); return true; }, onException, throwIfNull);
+
+        public async Task<R> UpdateObjectForResultOnException<R>(Func<T, Task<R>> f, Func<T, Exception, Task<T>> onException, bool throwIfNull = true)
+        {
+            using (await _lock.WriterLockAsync())
+            {
+                try
+                {
+                    return await f(Checked(throwIfNull));
+                }
+                catch (Exception ex)
+                {
+                    _value = await onException(_value, ex);
+                    throw;
+                }
+            }
+        }
+
+        T Checked(bool throwIfNull)
+        {
+            if (throwIfNull && _value == null)
+            {
+                throw new InvalidOperationException("There is no " + typeof(T).Name + " to work on");
+            }
+            return _value;
         }
     }
 }

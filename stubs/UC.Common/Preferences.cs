@@ -22,6 +22,13 @@ namespace UC.Common.Preferences
         {
             _values[key + "/" + subKey] = value;
         }
+
+        public static class Xsi
+        {
+            public static string PrimaryApplicationId { get; set; } = System.Guid.NewGuid().ToString();
+
+            public static string SecondaryApplicationId { get; set; } = System.Guid.NewGuid().ToString();
+        }
     }
 
     /// <summary>Preference keys of the XSI plug-ins.</summary>

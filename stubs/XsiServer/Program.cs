@@ -1,6 +1,7 @@
 // Stand-in for the XSI application server (not the real one): host, authentication and routing of the
-// XSI-Actions requests the plug-in sends, the OAuth token path and the device configuration files.
+// XSI-Actions and XSI-Events requests the plug-in sends, the OAuth token path and the device configuration files.
 // Usage: dotnet run --project stubs/XsiServer -- [--urls http://localhost:5080] [--data users.xml] [--token-path /oauth/token]
+//        [--channel-expires 3600]  the longest a channel may live (seconds): longer requests are cut to it
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -23,10 +24,12 @@ builder.WebHost.UseUrls(urls);
 builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 var dataFile = Path.GetFullPath(builder.Configuration["data"] ?? Path.Combine(AppContext.BaseDirectory, "users.xml"));
 var tokenPath = "/" + (builder.Configuration["token-path"] ?? "/oauth/token").Trim('/');
+var maxChannelExpires = int.Parse(builder.Configuration["channel-expires"] ?? "3600");
 var store = Store.Load(dataFile);
 Console.WriteLine($"XSI stand-in: data {dataFile}, token path {tokenPath}");
 
 var app = builder.Build();
+using var expiry = new Timer(_ => store.ExpireEvents(), null, 1000, 1000);
 app.Run(async ctx =>
 {
     var req = ctx.Request;
@@ -40,6 +43,12 @@ app.Run(async ctx =>
     }
 
     Console.WriteLine($"{DateTime.Now:HH:mm:ss} {req.Method} {req.Path}{req.QueryString} -> {reply.Status}");
+    if (reply.Stream != null)
+    {
+        await StreamChannel(ctx, reply.Stream);
+        return;
+    }
+
     ctx.Response.StatusCode = reply.Status;
     if (reply.Status == 401)
     {
@@ -69,7 +78,125 @@ Reply Route(HttpContext ctx, string body)
         return DeviceConfig(ctx, segs[1]);
     }
 
-    return Actions(ctx, segs, body);
+    return Events(ctx, segs, body) ?? Actions(ctx, segs, body);
+}
+
+// XSI-Events: any path prefix, routed on the trailing segments (null: not an events request). Channels,
+// subscriptions and events carry no user in the path: they belong to the authenticated user.
+Reply Events(HttpContext ctx, string[] segs, string body)
+{
+    string End(int i) => segs.Length >= i ? segs[^i] : null;
+    var noUser = !segs.Contains("user");
+    var kind = (ctx.Request.Method, End(1), End(2), End(3)) switch
+    {
+        ("POST", "channel", _, _) when segs[0] == "com.broadsoft.async" => "open",
+        ("PUT", "heartbeat", _, "channel") when noUser => "heartbeat",
+        ("PUT" or "DELETE", _, "channel", _) when noUser => "channel",
+        ("PUT" or "DELETE", _, "subscription", _) when noUser => "subscription",
+        ("POST", "event", _, _) when noUser => "event",
+        ("POST", _, "user", _) => "subscribe",
+        _ => null,
+    };
+    if (kind == null)
+    {
+        return null;
+    }
+
+    var user = Authenticate(ctx, null);
+    if (user == null)
+    {
+        return new Reply(401);
+    }
+
+    var sent = ParseXml(body);
+    int? Int(string name) => int.TryParse(Child(sent, name), out var v) ? v : null;
+    var ch = kind is "heartbeat" or "channel" ? store.FindChannel(user, kind == "heartbeat" ? End(2) : End(1)) : null;
+    var sub = kind == "subscription" ? store.FindSubscription(user, End(1)) : null;
+    switch (kind, ctx.Request.Method)
+    {
+        case ("open", _):
+            if (sent?.Name != X("Channel") || string.IsNullOrEmpty(Child(sent, "channelSetId")))
+            {
+                return Error(400, 4000, "Expected <Channel> with channelSetId");
+            }
+
+            var opened = store.OpenChannel(user, Child(sent, "channelSetId"), Int("priority") ?? 1, Int("weight") ?? 100, Math.Min(Int("expires") ?? 3600, maxChannelExpires));
+            return new Reply(200) { Stream = opened };
+        case ("heartbeat" or "channel", _) when ch == null:
+            return NotFound("channel " + (kind == "heartbeat" ? End(2) : End(1)));
+        case ("heartbeat", _):
+            store.Heartbeat(ch);
+            return new Reply(200);
+        case ("channel", "PUT"):
+            ch.Expires = Int("expires") ?? ch.Expires;
+            ch.ExpiresAt = DateTime.UtcNow.AddSeconds(ch.Expires);
+            return Xml(Store.ChannelDoc(ch));
+        case ("channel", _):
+            store.CloseChannel(ch, "ExplicitDelete");
+            return new Reply(200);
+        case ("subscription", _) when sub == null:
+            return Error(404, 27049, "Subscription not found: " + End(1));
+        case ("subscription", "PUT"):
+            store.Renew(sub, Int("expires") ?? sub.Expires);
+            sub.ApplicationId = Child(sent, "applicationId") ?? sub.ApplicationId;
+            return Xml(SubscriptionDoc(sub));
+        case ("subscription", _):
+            store.Unsubscribe(sub);
+            return new Reply(200);
+        case ("event", _):
+            return store.Acknowledge(user, Child(sent, "eventID"), Int("statusCode") ?? 0, Child(sent, "reason"))
+                ? new Reply(200)
+                : NotFound("event " + Child(sent, "eventID"));
+        default: // subscribe
+            var target = store.FindUser(End(1));
+            if (target == null)
+            {
+                return NotFound("user " + End(1));
+            }
+
+            if (sent?.Name != X("Subscription") || string.IsNullOrEmpty(Child(sent, "event")) ||
+                string.IsNullOrEmpty(Child(sent, "channelSetId")))
+            {
+                return Error(400, 4000, "Expected <Subscription> with event and channelSetId");
+            }
+
+            return Xml(SubscriptionDoc(store.Subscribe(user, target.Id, Child(sent, "event"), Child(sent, "channelSetId"),
+                Child(sent, "applicationId"), Int("expires") ?? 3600)));
+    }
+}
+
+static XElement SubscriptionDoc(EventSubscription s) => new(X("Subscription"), new XElement(X("subscriptionId"), s.Id),
+    new XElement(X("targetIdType"), "User"), new XElement(X("targetId"), s.TargetId), new XElement(X("event"), s.Package),
+    new XElement(X("expires"), s.Expires), new XElement(X("channelSetId"), s.ChannelSetId),
+    s.ApplicationId != null ? new XElement(X("applicationId"), s.ApplicationId) : null);
+
+// The long-lived channel response: writes the channel's queued documents (the Channel document first) back
+// to back, flushing each, outside the store lock, until the channel ends, the client leaves or the server stops.
+async Task StreamChannel(HttpContext ctx, EventChannel ch)
+{
+    ctx.Response.StatusCode = 200;
+    ctx.Response.ContentType = "application/xml";
+    using var stop = CancellationTokenSource.CreateLinkedTokenSource(ctx.RequestAborted, app.Lifetime.ApplicationStopping);
+    try
+    {
+        await foreach (var doc in ch.Queue.Reader.ReadAllAsync(stop.Token))
+        {
+            await ctx.Response.WriteAsync(doc, stop.Token);
+            await ctx.Response.Body.FlushAsync(stop.Token);
+        }
+    }
+    catch (Exception e) when (e is OperationCanceledException or IOException)
+    {
+    }
+    finally
+    {
+        lock (store.Gate)
+        {
+            store.CloseChannel(ch, null);
+        }
+
+        Console.WriteLine($"{DateTime.Now:HH:mm:ss} channel {ch.Id} of {ch.UserId} closed");
+    }
 }
 
 // XSI-Actions: any path prefix, routed on what follows the first "user" segment (or a bare trailing "v2.0").
@@ -281,6 +408,8 @@ static XElement ParseXml(string text)
     catch (System.Xml.XmlException) { return null; }
 }
 
+static string Child(XElement e, string name) => e?.Elements().FirstOrDefault(c => c.Name.LocalName == name)?.Value;
+
 static XName X(string name) => Store.Xsi + name;
 
 static Reply Xml(XElement doc) => new(200, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" + doc);
@@ -291,4 +420,8 @@ static Reply Error(int status, int code, string text) => Xml(new XElement(X("Err
     new XElement(X("summary"), $"[Error {code}] {text}"), new XElement(X("summaryEnglish"), $"[Error {code}] {text}"),
     new XElement(X("errorCode"), code))) with { Status = status };
 
-record Reply(int Status, string Body = null, string Type = "application/xml; charset=utf-8");
+record Reply(int Status, string Body = null, string Type = "application/xml; charset=utf-8")
+{
+    /// <summary>Set for a channel open: the response is that channel's stream.</summary>
+    public EventChannel Stream { get; init; }
+}

@@ -31,7 +31,7 @@ namespace Device.Xsi.Tests
             listener.Stop();
 
             var dll = Path.Combine(Root, "stubs", "XsiServer", "bin", Configuration, "net10.0", "XsiServer.dll");
-            _server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://localhost:{Port} --data \"{DataFile}\"")
+            _server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://localhost:{Port} --data \"{DataFile}\" {Arguments}")
             {
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
@@ -63,6 +63,9 @@ namespace Device.Xsi.Tests
         public string Url => $"http://localhost:{Port}/com.broadsoft.xsi-actions";
 
         static string Configuration => new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+
+        /// <summary>More options for the server's command line.</summary>
+        protected virtual string Arguments => string.Empty;
 
         /// <summary>Changes the data the server loads; the base class leaves it as shipped.</summary>
         protected virtual void Edit(XDocument data)

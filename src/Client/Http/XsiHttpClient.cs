@@ -290,6 +290,16 @@ namespace Device.Xsi.Client.Http
             return RequestAsync(HttpMethod.Put, Actions, "v2.0/user/" + Username + "/calls/" + callId + "/hold");
         }
 
+        public Task RecordSuspend(string callId)
+        {
+            return RequestAsync(HttpMethod.Put, Actions, "v2.0/user/" + Username + "/calls/" + callId + "/pauseRecording");
+        }
+
+        public Task RecordResume(string callId)
+        {
+            return RequestAsync(HttpMethod.Put, Actions, "v2.0/user/" + Username + "/calls/" + callId + "/resumeRecording");
+        }
+
         public Task<CallLogs> GetCallLogs()
         {
             var name = "v2.0/user/" + Username + "/log?type=1";

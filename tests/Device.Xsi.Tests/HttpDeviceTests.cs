@@ -1,0 +1,162 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Device.Xsi.Client;
+using Device.Xsi.Client.Http;
+using UC.Common;
+using UC.Common.Device;
+using UC.Common.Device.Features;
+using Xunit;
+
+namespace Device.Xsi.Tests
+{
+    /// <summary>The device as the host loads it, with a look at its subscriptions.</summary>
+    public class ProbedHttpXsiDevice : HttpXsiDevice
+    {
+        public Task<XsiSubscriptionManager.SubscriptionItem[]> Subscriptions() =>
+            SubscriptionManager.ReaderLockForResult(m => Task.FromResult(m.GetItems()));
+
+        /// <summary>Makes every subscription old enough to renew, then runs the renewal.</summary>
+        public async Task RenewAged()
+        {
+            foreach (var item in await Subscriptions())
+            {
+                item.CreatedAt = DateTime.Now.AddSeconds(-3001);
+            }
+            await UpdateSubscriptions();
+        }
+
+        public static async Task<ProbedHttpXsiDevice> SignIn(XsiServerFixture server, string user, string password)
+        {
+            var device = new ProbedHttpXsiDevice();
+            await device.Load(new DeviceLoadInfo { Host = server.Url, Username = user, Password = password, InternalTel = "101", OwnerName = "Alice Archer" });
+            await Until(() => device.IsReady || device.TerminationReason != null);
+            await Until(async () => (await device.Subscriptions()).Any());
+            return device;
+        }
+
+        public static async Task Until(Func<bool> condition) => await Until(() => Task.FromResult(condition()));
+
+        public static async Task Until(Func<Task<bool>> condition)
+        {
+            for (var i = 0; i < 200 && !await condition(); i++)
+            {
+                await Task.Delay(50);
+            }
+            Assert.True(await condition(), "the device did not get there in time");
+        }
+    }
+
+    /// <summary>A server that cuts every event channel to two seconds.</summary>
+    public class ShortChannelServerFixture : XsiServerFixture
+    {
+        protected override string Arguments => "--channel-expires 2";
+    }
+
+    public class HttpDeviceTests : IClassFixture<XsiServerFixture>
+    {
+        readonly XsiServerFixture _server;
+
+        public HttpDeviceTests(XsiServerFixture server)
+        {
+            _server = server;
+        }
+
+        Task<Tuple<string, XsiHttpClient>> Events(Func<XsiHttpClient, Task<string>> request) =>
+            XsiHttpClient.Create(_server.Url, null, request, "alice", "alice-pass-1", null, null);
+
+        [Fact]
+        public async Task SignInMakesTheDeviceReadyAndSubscribesItsOwnCalls()
+        {
+            var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+
+            Assert.True(device.IsReady);
+            Assert.Equal(HookState.Registered, device.TelephonyFeature().HookState);
+            Assert.Equal("101", device.OwnerContactInt.Number);
+            Assert.Equal(nameof(DirectoryMode.Enterprise), ((PeerFeature<HttpXsiDevice>)device.GetFeature(FeatureType.Peers)).PeerCacheKey);
+            var own = Assert.Single(await device.Subscriptions());
+            Assert.True(own.IsSelf);
+            Assert.Equal(EventPackage.AdvancedCallInformation, own.EventPackage);
+            await device.Unload();
+        }
+
+        [Fact]
+        public async Task SignOutClearsTheSubscriptionsOnTheServer()
+        {
+            var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+            var subscription = Assert.Single(await device.Subscriptions());
+
+            await device.Unload();
+
+            Assert.False(device.IsReady);
+            Assert.Equal(HookState.OnHook, device.TelephonyFeature().HookState);
+            Assert.Empty(await device.Subscriptions());
+            var error = await Assert.ThrowsAnyAsync<Exception>(() => Events(c => c.RequestAsync(HttpMethod.Delete, c.Events, "subscription/" + subscription.SubscriptionId)));
+            Assert.Contains("27049", error.InnerException.Message);
+        }
+
+        [Fact]
+        public async Task RefusedCredentialsEndTheKeepAliveLoop()
+        {
+            var refused = new ProbedHttpXsiDevice();
+            await refused.Load(new DeviceLoadInfo { Host = _server.Url, Username = "alice", Password = "wrong" });
+            await ProbedHttpXsiDevice.Until(() => refused.TerminationReason != null);
+
+            Assert.Equal(refused.DeviceDisconnectionReason, refused.TerminationReason);
+            Assert.False(refused.IsReady);
+            Assert.Equal(HookState.Failed, refused.TelephonyFeature().HookState);
+        }
+
+        [Fact]
+        public async Task RenewalKeepsTheSubscriptionAndRestartsItsAge()
+        {
+            var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+            var before = Assert.Single(await device.Subscriptions());
+
+            await device.RenewAged();
+
+            var after = Assert.Single(await device.Subscriptions());
+            Assert.Equal(before.SubscriptionId, after.SubscriptionId);
+            Assert.True(after.SecondsSinceCreated < 60);
+            await device.Unload();
+        }
+
+        [Fact]
+        public async Task ASubscriptionTheServerNoLongerKnowsIsMadeAgain()
+        {
+            var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+            var before = Assert.Single(await device.Subscriptions());
+            await Events(c => c.RequestAsync(HttpMethod.Delete, c.Events, "subscription/" + before.SubscriptionId));
+
+            await device.RenewAged();
+
+            var after = Assert.Single(await device.Subscriptions());
+            Assert.NotEqual(before.SubscriptionId, after.SubscriptionId);
+            Assert.Equal(EventPackage.AdvancedCallInformation, after.EventPackage);
+            await device.Unload();
+        }
+    }
+
+    public class HttpDeviceReconnectTests : IClassFixture<ShortChannelServerFixture>
+    {
+        readonly ShortChannelServerFixture _server;
+
+        public HttpDeviceReconnectTests(ShortChannelServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public async Task AnEndedChannelIsOpenedAgainByTheNextPass()
+        {
+            var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+            var first = Assert.Single(await device.Subscriptions()).SubscriptionId;
+
+            await ProbedHttpXsiDevice.Until(async () => device.IsReady && (await device.Subscriptions()).Any(s => s.SubscriptionId != first));
+
+            Assert.Equal(HookState.Registered, device.TelephonyFeature().HookState);
+            await device.Unload();
+        }
+    }
+}

@@ -172,10 +172,6 @@ namespace UC.Common.Device
                 }
             }
 
-            if (info.State != CallUpdateInfo.KeepState)
-            {
-                Set(nameof(CallState), info.State, CallState, v => CallState = v);
-            }
             if (info.Direction.HasValue)
             {
                 Set(nameof(Direction), info.Direction.Value, Direction, v => Direction = v);
@@ -209,6 +205,11 @@ namespace UC.Common.Device
             {
                 _customData[pair.Key] = pair.Value;
                 changed.Add(pair.Key);
+            }
+            // The state goes last, so whoever sees the new state sees the rest of the update too.
+            if (info.State != CallUpdateInfo.KeepState)
+            {
+                Set(nameof(CallState), info.State, CallState, v => CallState = v);
             }
             return new UpdateResult(changed);
         }

@@ -79,6 +79,14 @@ namespace UC.Common.Device.Features
 
         public abstract Call CreateCall(CallUpdateInfo info);
 
+        /// <summary>Places a call to the destination from the endpoint.</summary>
+        public Task<Call> MakeCallAsync(PreparedNumber destination, DialingEndpoint dialingEndpoint, string origin = null) =>
+            InnerMakeCallAsync(destination, dialingEndpoint, origin);
+
+        public Task Answer(Call call, DialingEndpoint dialingEndpoint = null) => InnerAnswer(call, dialingEndpoint);
+
+        public Task Unhold(Call call) => InnerUnhold(call);
+
         public abstract Task SetPreferredEndpoint(DialingEndpoint e = null);
 
         protected abstract Task<Call> InnerMakeCallAsync(PreparedNumber destination, DialingEndpoint dialingEndpoint, string origin = null);

@@ -16,7 +16,10 @@ namespace UC.Common.Misc
 {
     public delegate Task AsyncErrorHandler(Exception error);
 
-    /// <summary>A background task with its own cancellation.</summary>
+    /// <summary>
+    /// A background task with its own cancellation. The body runs on a thread of its own, where
+    /// its continuations come back, so a body that blocks keeps only that thread.
+    /// </summary>
     public sealed class RunningTask : IDisposable
     {
         readonly CancellationTokenSource _cts = new CancellationTokenSource();
@@ -24,7 +27,21 @@ namespace UC.Common.Misc
         RunningTask(Func<CancellationToken, Task> body, string name)
         {
             Name = name;
-            Task = Task.Run(() => body(_cts.Token));
+            var completion = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var token = _cts.Token;
+            new Thread(() =>
+            {
+                try
+                {
+                    AsyncContext.Run(() => body(token));
+                    completion.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    completion.SetException(e);
+                }
+            }) { IsBackground = true, Name = name }.Start();
+            Task = completion.Task;
         }
 
         public string Name { get; }

@@ -2,6 +2,7 @@
 // XSI-Actions and XSI-Events requests the plug-in sends, the OAuth token path and the device configuration files.
 // Usage: dotnet run --project stubs/XsiServer -- [--urls http://localhost:5080] [--data users.xml] [--token-path /oauth/token]
 //        [--channel-expires 3600]  the longest a channel may live (seconds): longer requests are cut to it
+//        [--event-delay 100]  how long after its reply the events a request causes are sent (milliseconds)
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -25,11 +26,13 @@ builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 var dataFile = Path.GetFullPath(builder.Configuration["data"] ?? Path.Combine(AppContext.BaseDirectory, "users.xml"));
 var tokenPath = "/" + (builder.Configuration["token-path"] ?? "/oauth/token").Trim('/');
 var maxChannelExpires = int.Parse(builder.Configuration["channel-expires"] ?? "3600");
+var eventDelay = int.Parse(builder.Configuration["event-delay"] ?? "100");
 var store = Store.Load(dataFile);
 Console.WriteLine($"XSI stand-in: data {dataFile}, token path {tokenPath}");
 
 var app = builder.Build();
 using var expiry = new Timer(_ => store.ExpireEvents(), null, 1000, 1000);
+var eventsSent = Task.CompletedTask; // the batches of events go out one after the other, in the order the requests made them
 app.Run(async ctx =>
 {
     var req = ctx.Request;
@@ -37,14 +40,42 @@ app.Run(async ctx =>
         ? await new StreamReader(req.Body, Encoding.UTF8).ReadToEndAsync()
         : null;
     Reply reply;
+    List<(EventChannel Channel, string Doc)> events;
+    Task batchSent = Task.CompletedTask;
     lock (store.Gate)
     {
-        reply = Route(ctx, body);
+        store.Outbox = new();
+        try
+        {
+            reply = Route(ctx, body);
+        }
+        finally
+        {
+            (events, store.Outbox) = (store.Outbox, null);
+        }
+
+        if (reply.Stream == null && events.Count > 0)
+        {
+            var due = DateTime.UtcNow.AddMilliseconds(eventDelay);
+            batchSent = eventsSent = eventsSent.ContinueWith(async _ =>
+            {
+                var wait = due - DateTime.UtcNow;
+                if (wait > TimeSpan.Zero)
+                {
+                    await Task.Delay(wait);
+                }
+
+                SendEvents();
+            }).Unwrap();
+        }
     }
 
+    // The events a request causes go out after its reply (the client handles the reply first, e.g. a new call's id).
+    void SendEvents() => events.ForEach(e => e.Channel.Queue.Writer.TryWrite(e.Doc));
     Console.WriteLine($"{DateTime.Now:HH:mm:ss} {req.Method} {req.Path}{req.QueryString} -> {reply.Status}");
     if (reply.Stream != null)
     {
+        SendEvents();
         await StreamChannel(ctx, reply.Stream);
         return;
     }
@@ -55,10 +86,19 @@ app.Run(async ctx =>
         ctx.Response.Headers.WWWAuthenticate = "Basic realm=\"xsi\"";
     }
 
-    if (reply.Body != null)
+    try
     {
-        ctx.Response.ContentType = reply.Type;
-        await ctx.Response.WriteAsync(reply.Body);
+        if (reply.Body != null)
+        {
+            ctx.Response.ContentType = reply.Type;
+            await ctx.Response.WriteAsync(reply.Body);
+        }
+
+        await ctx.Response.CompleteAsync();
+    }
+    finally
+    {
+        await batchSent;
     }
 });
 app.Run();
@@ -239,7 +279,88 @@ Reply Actions(HttpContext ctx, string[] segs, string body)
         return Service(user, method, string.Join('/', rest[1..]), body);
     }
 
+    if ((rest.Length >= 1 && rest[0] == "calls") || sub is "acd/dispositionCode" or "executive/preferredAnswerEndpoint")
+    {
+        return Calls(ctx, user, method, rest, body);
+    }
+
     return NotFound(ctx.Request.Path);
+}
+
+// Telephony: calls/… (make, answer/resume, hold, release, transfers, conference, DTMF, disposition, recording), the
+// disposition code without a call and the preferred answer endpoint. The calls and their events are the store's.
+Reply Calls(HttpContext ctx, User user, string method, string[] rest, string body)
+{
+    string Q(string name) => ctx.Request.Query[name].FirstOrDefault() is { Length: > 0 } v ? v : null;
+    var sent = ParseXml(body);
+    string action = null, arg = null, callId = rest.Length > 1 ? rest[1] : null, otherId = null;
+    switch (method, string.Join('/', rest))
+    {
+        case ("POST", "calls"):
+            if (Q("number") == null)
+            {
+                return Error(400, 4000, "Missing parameter: number");
+            }
+
+            var leg = store.MakeCall(user, Q("number"));
+            return Xml(new XElement(X("CallStartInfo"), new XElement(X("callId"), leg.Id), new XElement(X("externalTrackingId"), leg.TrackingId)));
+        case ("PUT", "acd/dispositionCode") when Q("dispositionCode") is { } code:
+            user.DispositionCode = code;
+            return new Reply(200);
+        case ("PUT", "acd/dispositionCode"):
+            return Error(400, 4000, "Missing parameter: dispositionCode");
+        case ("PUT", "executive/preferredAnswerEndpoint"):
+            if (sent?.Name != X("PreferredAnswerEndpoint"))
+            {
+                return Error(400, 4000, "Expected <PreferredAnswerEndpoint>");
+            }
+
+            user.PreferredAnswerEndpoint = Child(sent.Element(X("endpoint")), "deviceLinePort");
+            return new Reply(200);
+        case ("GET", "executive/preferredAnswerEndpoint"):
+            return Xml(new XElement(X("PreferredAnswerEndpoint"), user.PreferredAnswerEndpoint is { } port
+                ? new XElement(X("endpoint"), new XElement(X("deviceLinePort"), port)) : null));
+        case ("POST", "calls/conference"):
+            // The held call is the body's participant that is not the target (the consult call).
+            (action, otherId) = ("conference", Q("target"));
+            callId = sent?.Descendants(X("callId")).Select(e => e.Value).FirstOrDefault(id => id != otherId);
+            arg = callId != null && otherId != null ? "" : null;
+            break;
+        case ("DELETE", _) when rest.Length == 2:
+            (action, arg) = ("release", "");
+            break;
+        case ("PUT", _) when rest.Length == 3 && rest[2] is "talk" or "hold" or "blindtransfer" or "consultTransfer" or
+                                  "sendDTMF" or "dispositioncode" or "pauseRecording" or "resumeRecording":
+            action = rest[2];
+            (arg, otherId) = action switch
+            {
+                "blindtransfer" => (Q("address"), null),
+                "consultTransfer" => (Q("target") != null ? "" : null, Q("target")),
+                "sendDTMF" => (Q("dtmfDigits"), null),
+                "dispositioncode" => (Q("dispositionCode"), null),
+                _ => ("", (string)null),
+            };
+            break;
+    }
+
+    if (action == null || rest[0] != "calls")
+    {
+        return NotFound(ctx.Request.Path);
+    }
+
+    if (arg == null)
+    {
+        return action == "blindtransfer" ? Error(400, 1116, "Invalid transfer address") : Error(400, 4000, $"Missing parameter or body for {action}");
+    }
+
+    var call = store.FindLeg(user, callId);
+    var other = otherId != null ? store.FindLeg(user, otherId) : null;
+    if (call == null || otherId != null && other == null)
+    {
+        return NotFound("call " + (call == null ? callId : otherId));
+    }
+
+    return store.CallAction(call, action, arg, other) is { } refused ? Error(400, 4000, refused) : new Reply(200);
 }
 
 // GET/PUT/POST/DELETE services/{name}: PUT replaces, POST adds or merges child elements, DELETE removes.

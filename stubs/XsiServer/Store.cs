@@ -1,6 +1,7 @@
 // Stand-in for the XSI application server (not the real one): the users and the state it serves,
-// loaded from the data file at start; what requests change is kept in memory only.
+// loaded from the data file at start; what requests change (channels, subscriptions, calls, …) is kept in memory only.
 using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Channels;
 using System.Xml.Linq;
 
@@ -19,6 +20,8 @@ public sealed class User
     /// "BroadWorksAnywhere/locations/+15550100" can later be a key of its own or be resolved inside its parent.
     /// </summary>
     public readonly Dictionary<string, XElement> ServiceDocs = new(StringComparer.OrdinalIgnoreCase);
+    /// <summary>Set by PUT executive/preferredAnswerEndpoint (deviceLinePort) and PUT acd/dispositionCode.</summary>
+    public string PreferredAnswerEndpoint, DispositionCode;
 
     public string Attr(string name) => (string)Data.Attribute(name);
     public IEnumerable<XElement> Devices => Data.Elements("accessDevice");
@@ -47,6 +50,25 @@ public sealed class EventSubscription
     public int LastAckStatus;
 }
 
+/// <summary>A party as a leg's user sees it: UserId is set when the party is a user of the data file.</summary>
+public sealed record Party(string Name, string Number, string UserId);
+
+/// <summary>
+/// One user's side of a call. A call between two users has two legs (sharing TrackingId, each the other's Peer),
+/// a call with a number that is no user has one. Conference holds the call ids of the user's legs conferenced
+/// together (one list shared by them).
+/// </summary>
+public sealed class CallLeg
+{
+    public string Id, TrackingId, UserId, Personality, State, ReleasingParty, RecordingState, DispositionCode;
+    public Party Remote;
+    public CallLeg Peer;
+    public long StartTime;
+    public long? AnswerTime, HeldTime, ReleaseTime;
+    public List<string> Conference;
+    public readonly StringBuilder Digits = new();
+}
+
 public sealed class Store
 {
     public static readonly XNamespace Xsi = "http://schema.broadsoft.com/xsi";
@@ -60,6 +82,13 @@ public sealed class Store
     readonly Dictionary<string, EventChannel> _channels = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, EventSubscription> _subscriptions = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, string> _sentEvents = new(StringComparer.OrdinalIgnoreCase); // eventID -> subscription id
+    readonly Dictionary<string, CallLeg> _legs = new(StringComparer.Ordinal); // callId -> leg
+    /// <summary>
+    /// Set by the host while it handles a request: the events the request causes are collected here and written to
+    /// their channels once the reply is out, as the client expects the reply before the events.
+    /// </summary>
+    public List<(EventChannel Channel, string Doc)> Outbox;
+    long _callSeq;
 
     // Data file: <xsiData baseline="…"><user id="…" password="…" firstName="…" …>
     //   <service name="…" [path="…"]>[service document]</service>…
@@ -224,10 +253,11 @@ public sealed class Store
             // bound on the root.
             var data = new XElement(eventData) { Name = Xsi + "eventData" };
             data.DescendantsAndSelf().Attributes().Where(a => a.IsNamespaceDeclaration).Remove();
-            ch.Queue.Writer.TryWrite(Doc(EventDoc("SubscriptionEvent", new XElement(Xsi + "eventID", eventId),
+            var doc = Doc(EventDoc("SubscriptionEvent", new XElement(Xsi + "eventID", eventId),
                 new XElement(Xsi + "sequenceNumber", ++sub.Sequence), new XElement(Xsi + "userId", sub.UserId),
                 sub.ApplicationId != null ? new XElement(Xsi + "externalApplicationId", sub.ApplicationId) : null, new XElement(Xsi + "subscriptionId", sub.Id),
-                new XElement(Xsi + "channelId", ch.Id), new XElement(Xsi + "targetId", sub.TargetId), data)));
+                new XElement(Xsi + "channelId", ch.Id), new XElement(Xsi + "targetId", sub.TargetId), data));
+            if (Outbox != null) Outbox.Add((ch, doc)); else ch.Queue.Writer.TryWrite(doc);
         }
 
         return channels.Count;
@@ -256,6 +286,187 @@ public sealed class Store
             {
                 _sentEvents.Remove(stale);
             }
+        }
+    }
+
+    // Calls. Used while holding Gate like the rest; every change sends the "Advanced Call" events of the legs it touches.
+
+    public CallLeg FindLeg(User user, string id) => id != null && _legs.TryGetValue(id, out var l) && l.UserId == user.Id ? l : null;
+
+    /// <summary>The user whose extension or number is dialled (also after "tel:", "+" or with the country code before it).</summary>
+    public User UserForNumber(string dialled)
+    {
+        var n = Dialled(dialled).TrimStart('+');
+        return n.Length == 0 ? null : _users.Values.FirstOrDefault(u => n == u.Attr("extension") ||
+            u.Attr("number") is { } number && (n == number || n == u.Attr("countryCode") + number));
+    }
+
+    /// <summary>The caller's leg of a new call to number (alerting); the called user, if any, gets an alerting leg too.</summary>
+    public CallLeg MakeCall(User caller, string number)
+    {
+        var callee = UserForNumber(number);
+        var leg = NewLeg(caller.Id, "Originator", callee != null ? PartyOf(callee) : new Party(null, Dialled(number), null), null);
+        Send(leg, "CallOriginatedEvent");
+        if (callee != null)
+        {
+            Link(leg, NewLeg(callee.Id, "Terminator", PartyOf(caller), leg.TrackingId));
+            Send(leg.Peer, "CallReceivedEvent");
+        }
+
+        return leg;
+    }
+
+    /// <summary>
+    /// Applies a request on a leg and sends the events it causes; returns null, or why the leg's state does not allow
+    /// it. Actions: talk, hold, release, blindtransfer (arg address), consultTransfer and conference (leg the held call,
+    /// other the user's consult call), sendDTMF (arg digits), dispositioncode (arg code), pauseRecording, resumeRecording.
+    /// </summary>
+    public string CallAction(CallLeg leg, string action, string arg = null, CallLeg other = null)
+    {
+        var peer = leg.Peer;
+        var legs = peer != null ? new[] { leg, peer } : new[] { leg };
+        switch (action)
+        {
+            case "talk" when leg.State == "Alerting" && Answerable(leg):
+                foreach (var l in legs)
+                {
+                    (l.State, l.AnswerTime) = ("Active", l.AnswerTime ?? Now());
+                    l.RecordingState ??= FindUser(l.UserId).Services.Any(s => s.Name == "Call Recording") ? "Started" : null;
+                }
+
+                foreach (var l in legs) Send(l, "CallAnsweredEvent");
+                return null;
+            case "talk" when leg.State == "Held":
+                (leg.State, leg.HeldTime) = (peer?.State == "Held" ? "Remote Held" : "Active", null);
+                Send(leg, "CallRetrievedEvent");
+                if (peer?.State == "Remote Held") Update(peer, "Active", "CallUpdatedEvent");
+                return null;
+            case "hold" when leg.State is "Active" or "Remote Held":
+                (leg.State, leg.HeldTime) = ("Held", Now());
+                Send(leg, "CallHeldEvent");
+                if (peer?.State == "Active") Update(peer, "Remote Held", "CallUpdatedEvent");
+                return null;
+            case "release":
+                foreach (var l in legs) Release(l, l == leg ? "localRelease" : "remoteRelease");
+                return null;
+            case "blindtransfer" when leg.State != "Alerting" || Answerable(leg):
+                // The other party (a user's leg, or the outside party of a one-leg call) goes on to the address.
+                Release(leg, "localRelease");
+                var target = UserForNumber(arg);
+                var from = peer != null ? PartyOf(FindUser(peer.UserId)) : leg.Remote;
+                var next = target != null ? NewLeg(target.Id, "Terminator", from, leg.TrackingId) : null;
+                if (peer != null)
+                {
+                    (peer.Remote, peer.Peer) = (target != null ? PartyOf(target) : new Party(null, Dialled(arg), null), null);
+                    if (next != null) Link(peer, next);
+                    Update(peer, next != null ? "Alerting" : peer.State == "Remote Held" ? "Active" : peer.State, "CallUpdatedEvent");
+                }
+
+                if (next != null) Send(next, "CallReceivedEvent");
+                return null;
+            case "consultTransfer" or "conference" when other == leg:
+                return "The held and the consult call must differ";
+            case "consultTransfer" when leg.AnswerTime != null && other.AnswerTime != null:
+                // The user leaves; the remote parties of the held and the consult call are joined into one call.
+                var (a, b) = (peer, other.Peer);
+                Release(leg, "localRelease");
+                Release(other, "localRelease");
+                if (a != null && b != null) b.TrackingId = a.TrackingId;
+                foreach (var (l, remote, with) in new[] { (a, other.Remote, b), (b, leg.Remote, a) })
+                {
+                    if (l == null) continue;
+                    (l.Remote, l.Peer, l.HeldTime) = (remote, with, null);
+                    Update(l, "Active", "CallTransferredEvent");
+                }
+
+                return null;
+            case "conference" when leg.AnswerTime != null && other.AnswerTime != null:
+                var ids = new List<string> { leg.Id, other.Id };
+                foreach (var l in new[] { leg, other })
+                {
+                    l.Conference = ids;
+                    if (l.State != "Held") continue;
+                    (l.State, l.HeldTime) = ("Active", null);
+                    if (l.Peer?.State == "Remote Held") Update(l.Peer, "Active", "CallUpdatedEvent");
+                }
+
+                Publish(leg.UserId, "Advanced Call", EventData("ConferenceStartedEvent", ConferenceDoc("Active", ids)));
+                return null;
+            case "sendDTMF" when leg.State is "Active" or "Remote Held":
+                leg.Digits.Append(arg);
+                return null;
+            case "dispositioncode":
+                leg.DispositionCode = arg;
+                Publish(leg.UserId, "Advanced Call", EventData("AgentDispositionCodeAddedEvent",
+                    new XElement(Xsi + "dispositionCode", arg), new XElement(Xsi + "callId", leg.Id)));
+                return null;
+            case "pauseRecording" when leg.RecordingState == "Started":
+                leg.RecordingState = "Paused";
+                Send(leg, "CallRecordingPausedEvent");
+                return null;
+            case "resumeRecording" when leg.RecordingState == "Paused":
+                leg.RecordingState = "Started";
+                Send(leg, "CallRecordingResumedEvent");
+                return null;
+            default:
+                return $"Call {leg.Id} ({leg.Personality}, {leg.State}, recording {leg.RecordingState ?? "none"}) does not allow {action}" +
+                       (other != null ? $" with call {other.Id} ({other.Personality}, {other.State})" : "");
+        }
+    }
+
+    /// <summary>The leg's <c>call</c> element as the events carry it.</summary>
+    public static XElement CallDoc(CallLeg l) => new(Xsi + "call", Opt("callId", l.Id), Opt("extTrackingId", l.TrackingId),
+        Opt("personality", l.Personality), Opt("state", l.State), Opt("releasingParty", l.ReleasingParty),
+        new XElement(Xsi + "remoteParty", Opt("name", l.Remote.Name), Opt("address", "tel:" + l.Remote.Number), Opt("userId", l.Remote.UserId)),
+        l.State == "Alerting" && Answerable(l) ? new XElement(Xsi + "allowAnswer") : null, Opt("startTime", l.StartTime),
+        Opt("answerTime", l.AnswerTime), Opt("heldTime", l.HeldTime), Opt("releaseTime", l.ReleaseTime), Opt("recordingState", l.RecordingState));
+
+    static XElement ConferenceDoc(string state, IEnumerable<string> callIds) => new(Xsi + "conference", new XElement(Xsi + "state", state),
+        new XElement(Xsi + "conferenceParticipantList", callIds.Select(id =>
+            new XElement(Xsi + "conferenceParticipant", new XElement(Xsi + "callId", id)))));
+
+    static XElement Opt(string name, object value) => value == null ? null : new XElement(Xsi + name, value);
+
+    /// <summary>An incoming leg never answered (a leg alerting again after a transfer is not answered by its own user).</summary>
+    static bool Answerable(CallLeg l) => l.Personality == "Terminator" && l.AnswerTime == null;
+
+    static Party PartyOf(User u) => new($"{u.Attr("firstName")} {u.Attr("lastName")}".Trim(), u.Attr("number") ?? u.Attr("extension"), u.Attr("userId") ?? u.Id);
+
+    static string Dialled(string number) => number.Trim() is var n && n.StartsWith("tel:", StringComparison.OrdinalIgnoreCase) ? n[4..] : n;
+
+    static long Now() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+    static void Link(CallLeg a, CallLeg b) => (a.Peer, b.Peer) = (b, a);
+
+    CallLeg NewLeg(string userId, string personality, Party remote, string trackingId)
+    {
+        var n = ++_callSeq;
+        var leg = new CallLeg
+        {
+            Id = $"callhalf-{n}:0", TrackingId = trackingId ?? $"{n}:1", UserId = userId, Personality = personality,
+            State = "Alerting", Remote = remote, StartTime = Now(),
+        };
+        _legs[leg.Id] = leg;
+        return leg;
+    }
+
+    void Send(CallLeg l, string type) => Publish(l.UserId, "Advanced Call", EventData(type, CallDoc(l)));
+
+    void Update(CallLeg l, string state, string type)
+    {
+        l.State = state;
+        Send(l, type);
+    }
+
+    /// <summary>Ends one leg; when it was the last leg left of a conference, the conference is released too.</summary>
+    void Release(CallLeg l, string releasingParty)
+    {
+        (l.ReleasingParty, l.ReleaseTime) = (releasingParty, Now());
+        Update(l, "Released", "CallReleasedEvent");
+        _legs.Remove(l.Id);
+        if (l.Conference != null && !l.Conference.Any(_legs.ContainsKey))
+        {
+            Publish(l.UserId, "Advanced Call", EventData("ConferenceReleasedEvent", ConferenceDoc("Released", l.Conference)));
         }
     }
 

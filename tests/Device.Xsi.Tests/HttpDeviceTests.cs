@@ -27,6 +27,16 @@ namespace Device.Xsi.Tests
             await UpdateSubscriptions();
         }
 
+        /// <summary>Hands the device an event on its own subscription, as its channel does.</summary>
+        public async Task Receive(string eventDataXml)
+        {
+            var own = (await Subscriptions()).Single(s => s.IsSelf).SubscriptionId;
+            var e = (SubscriptionEvent)new System.Xml.Serialization.XmlSerializer(typeof(BaseEvent)).Deserialize(new System.IO.StringReader(
+                "<Event xmlns='http://schema.broadsoft.com/xsi' xmlns:i='http://www.w3.org/2001/XMLSchema-instance' i:type='SubscriptionEvent'>" +
+                $"<subscriptionId>{own}</subscriptionId>{eventDataXml}</Event>"));
+            EnqueueSubscription(e);
+        }
+
         public static async Task<ProbedHttpXsiDevice> SignIn(XsiServerFixture server, string user, string password)
         {
             var device = new ProbedHttpXsiDevice();

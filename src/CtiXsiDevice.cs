@@ -11,6 +11,7 @@ namespace Device.Xsi
     using Client.EventArgs;
     using Extensions;
     using Localization;
+    using Startup;
     using UC.Common;
     using UC.Common.Analytics;
     using UC.Common.Contacts;
@@ -22,6 +23,9 @@ namespace Device.Xsi
     using UC.Common.Logging;
     using UC.Common.Misc;
     using UC.Common.Utils;
+    using Call = UC.Common.Device.Call;
+    using CallCenter = Device.Xsi.Client.CallCenter;
+    using CallState = UC.Common.CallState;
 
     /// <summary>
     /// Registers this class as the CTI device type; DeviceType here must agree with the Type
@@ -363,7 +367,7 @@ namespace Device.Xsi
         /// </summary>
         private async Task<XsiCtiConnection> InnerLoad(CtiStartupInfo prm, CancellationToken cancellationToken)
         {
-            var hostName = prm.HostName;
+            var hostName = prm.NextServer();
 
             Logger.Debug(string.Format(Language.XsiMapCtiIpValue, hostName, prm.Port, prm.Username),
                 GetType().Name, Language.XsiLoad, 594);
@@ -377,9 +381,9 @@ namespace Device.Xsi
                 Port = prm.Port,
                 Username = prm.Username,
                 Password = prm.Password,
-                Actions = prm.Actions,
-                Events = prm.Events,
-                Secure = prm.Secure,
+                Actions = prm.Path,
+                Events = prm.Query,
+                Secure = prm.UseSsl,
                 PrimaryApplicationId = GetApplicationId(true),
                 SecondaryApplicationId = GetApplicationId(false)
             };
@@ -435,7 +439,7 @@ namespace Device.Xsi
                         Supervisors supervisors = null;
                         if (!supervisorsTask.IsFaulted)
                             supervisors = supervisorsTask.Result;
-                        m_Agent.UpdateInfo(cc, prm, cu, supervisors);
+                        m_Agent.Update(cc, prm, cu, supervisors);
                     }
                     else
                     {
@@ -468,7 +472,7 @@ namespace Device.Xsi
 
         protected override async Task<object> InnerLoad(DeviceLoadInfo cfg)
         {
-            return await CtiStartupInfo.FromLoadInfo(cfg);
+            return await CtiStartupInfo.CreateAsync(cfg);
         }
 
         /// <summary>

@@ -13,6 +13,11 @@ namespace Device.Xsi
 {
 	public class CtiXsiProvider : XsiProvider
 	{
+		/// <summary>
+		/// The entropy of the password saved in the preferences: the provider id, as the HTTP provider does.
+		/// </summary>
+		private const string Entropy = DeviceProviders.CTI;
+
 		public CtiXsiProvider() : base(DeviceProviders.CTI)
 		{ }
 
@@ -58,6 +63,14 @@ namespace Device.Xsi
 			using (var client = await GetCtiClient(credentials))
 			{
 				return await client.GetProfile();
+			}
+		}
+
+		protected override async Task<T> InnerFetchService<T>(LoginCredentials credentials, string service)
+		{
+			using (var client = await GetCtiClient(credentials))
+			{
+				return await client.FetchServiceAs<T>(service);
 			}
 		}
 

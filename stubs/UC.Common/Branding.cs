@@ -61,6 +61,12 @@ namespace UC.Common.Branding
 
             /// <summary>The branding key that says whether a web desktop client is available.</summary>
             public static string WdmAvailable { get; set; } = "xsi/wdmAvailable";
+
+            /// <summary>The DNS SRV name that lists the CTI servers; none by default.</summary>
+            public static Setting<string> ServerLookup { get; } = new Setting<string>();
+
+            /// <summary>Whether the CTI connection uses TLS.</summary>
+            public static Setting<bool> CtiTls { get; } = new Setting<bool>();
         }
 
         public static class Sip

@@ -12,7 +12,8 @@ namespace UC.Common
         five9,
         TDesk,
         Xmobile,
-        Cisco_Switch
+        Cisco_Switch,
+        CTI
     }
 
     /// <summary>The state of a call as the host shows it; -1 stands for "no state".</summary>
@@ -74,5 +75,8 @@ namespace UC.Common
 
         /// <summary>The most peers a directory fetch may return, and its page size.</summary>
         public static int MaximumPeerFetchSize { get; set; } = 1000;
+
+        /// <summary>The CTI port to use whatever the server's URL says; null for none.</summary>
+        public static int? Port { get; set; }
     }
 }

@@ -141,4 +141,10 @@ namespace UC.Common.Core
 
         public int Count { get; }
     }
+
+    /// <summary>The ids of the device providers.</summary>
+    public static class DeviceProviders
+    {
+        public const string CTI = "CTI";
+    }
 }

@@ -164,6 +164,20 @@ namespace UC.Common.Extensions
                 yield return nested;
             }
         }
+
+        /// <summary>The object serialized (XmlSerializer) as an element, to be embedded in another document.</summary>
+        public static XmlElement ToXmlElement(this object o)
+        {
+            var document = new XmlDocument();
+            using (var writer = document.CreateNavigator().AppendChild())
+            {
+                new XmlSerializer(o.GetType()).Serialize(writer, o);
+            }
+            return document.DocumentElement;
+        }
+
+        /// <summary>default(T) of the type: null for a reference type.</summary>
+        public static object GetDefaultValue(this Type type) => type.IsValueType ? Activator.CreateInstance(type) : null;
     }
 
     public static class EnumerableExtensions
@@ -299,6 +313,10 @@ namespace UC.Common.Extensions
             token.Register(() => completion.TrySetResult(true));
             return completion.Task;
         }
+
+        /// <summary>The task's result; throws TimeoutException after <paramref name="milliseconds"/>, or when the token is cancelled.</summary>
+        public static Task<T> GetResultWithin<T>(this Task<T> task, int milliseconds, CancellationToken token) =>
+            task.WaitAsync(TimeSpan.FromMilliseconds(milliseconds), token);
     }
 
     public static class XmlExtensions
@@ -323,6 +341,11 @@ namespace UC.Common.Extensions
         /// <summary>The document's text, beginning with its XML declaration as written in the document.</summary>
         public static string SaveToString(this XDocument document) =>
             document.Declaration == null ? document.ToString() : document.Declaration + Environment.NewLine + document.ToString();
+
+        public static T Deserialize<T>(this XmlElement element) => (T)element.Deserialize(typeof(T));
+
+        /// <summary>The element read (XmlSerializer) as the type, or as a type it includes when the element names one with xsi:type.</summary>
+        public static object Deserialize(this XmlElement element, Type type) => new XmlSerializer(type).Deserialize(new XmlNodeReader(element));
     }
 
     public static class StreamExtensions

@@ -15,7 +15,10 @@ namespace UC.Common.Device.Features
         Peers,
         CallHistory,
         Agent,
-        ProfileSettings
+        ProfileSettings,
+        Favourite = Peers,
+        CallLogs = CallHistory,
+        AgentStatus = Agent
     }
 
     /// <summary>A feature a device offers the host.</summary>

@@ -40,5 +40,7 @@ namespace UC.Common.Logging
     {
         public static void Log(string tag, DataDirection direction, string data) =>
             System.Diagnostics.Trace.WriteLine($"{DateTime.Now:HH:mm:ss.fff} {tag} {direction}{Environment.NewLine}{data}");
+
+        public static void Log(string tag, DataDirection direction, byte[] data, System.Text.Encoding encoding) => Log(tag, direction, encoding.GetString(data));
     }
 }

@@ -29,6 +29,9 @@ namespace UC.Common.Preferences
 
             public static string SecondaryApplicationId { get; set; } = System.Guid.NewGuid().ToString();
         }
+
+        /// <summary>The key of the CTI password.</summary>
+        public string MiCCCTIPassword => "cti.password";
     }
 
     /// <summary>Preference keys of the XSI plug-ins.</summary>

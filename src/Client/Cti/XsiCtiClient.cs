@@ -1,5 +1,6 @@
 using Device.Xsi.Client.Cti.Exceptions;
 using Device.Xsi.Client.EventArgs;
+using Device.Xsi.Client.Helpers;
 using dg;
 using Nito.AsyncEx;
 using System;
@@ -285,92 +286,92 @@ namespace Device.Xsi.Client.Cti
 
 		public Task SavePersonalRecord(Personal p, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username, p), ct);
+			return Request(XsiRequest.PutDnd(Actions, Username, p), ct);
 		}
 
 		public Task DeletePersonalRecord(string id, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.D(Actions, Username, id), ct);
+			return Request(XsiRequest.DeletePersonalRecord(Actions, Username, id), ct);
 		}
 
 		public Task SetPreferredEndpoint(string lineId = null, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.f(Actions, Username, lineId), ct);
+			return Request(XsiRequest.PutDeviceSelectionPreference(Actions, Username, lineId), ct);
 		}
 
 		public Task SetDispositionCode(string outcome, string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.C(Actions, Username, outcome, callId), ct);
+			return Request(XsiRequest.PutDispositionCode(Actions, Username, outcome, callId), ct);
 		}
 
 		public Task<Supervisors> GetSupervisors(CancellationToken ct = default(CancellationToken))
 		{
-			return Request<Supervisors>(global::A.B.C(Actions, Username), ct);
+			return Request<Supervisors>(XsiRequest.GetSupervisors(Actions, Username), ct);
 		}
 
 		public Task<ACDAgentUnavailableCodes> GetEnterpriseUnavailableCodes(string groupId, string serviceProviderId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<ACDAgentUnavailableCodes>(global::A.B.d(Actions, groupId, serviceProviderId), ct);
+			return Request<ACDAgentUnavailableCodes>(XsiRequest.GetEnterpriseUnavailableCodes(Actions, groupId, serviceProviderId), ct);
 		}
 
 		public Task<ACDAgentUnavailableCodes> GetServiceProviderUnavailableCodes(string groupId, string serviceProviderId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<ACDAgentUnavailableCodes>(global::A.B.E(Actions, groupId, serviceProviderId), ct);
+			return Request<ACDAgentUnavailableCodes>(XsiRequest.GetServiceProviderUnavailableCodes(Actions, groupId, serviceProviderId), ct);
 		}
 
 		public Task<ACDCallDispostionCodes> GetDispositionCodes(string userId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<ACDCallDispostionCodes>(global::A.B.b(Actions, userId), ct);
+			return Request<ACDCallDispostionCodes>(XsiRequest.GetDispositionCodes(Actions, userId), ct);
 		}
 
 		public Task ChangePassword(string oldPassword, string newPassword, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.c(Actions, Username, oldPassword, newPassword), ct);
+			return Request(XsiRequest.PutPortalPassword(Actions, Username, oldPassword, newPassword), ct);
 		}
 
 		public Task<ACDDNIS> GetAcdDnis(string userId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<ACDDNIS>(global::A.B.c(Actions, userId), ct);
+			return Request<ACDDNIS>(XsiRequest.GetAcdDnis(Actions, userId), ct);
 		}
 
 		public Task RequestAssistance(CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username), ct);
+			return Request(XsiRequest.EscalateToSupervisor(Actions, Username), ct);
 		}
 
 		public Task<object> FetchService(string name, Type responseType, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.F(Actions, Username, name), responseType, ct);
+			return Request(XsiRequest.GetServices(Actions, Username, name), responseType, ct);
 		}
 
 		public Task DeleteService(string name, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.e(Actions, Username, name), ct);
+			return Request(XsiRequest.DeleteAction(Actions, Username, name), ct);
 		}
 
 		public Task AddService(string name, object payload, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username, name, payload), ct);
+			return Request(XsiRequest.PostActionWithPayload(Actions, Username, name, payload), ct);
 		}
 
 		public Task UpdateService(string name, object payload, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.a(Actions, Username, name, payload), ct);
+			return Request(XsiRequest.PutActionWithPayload(Actions, Username, name, payload), ct);
 		}
 
 		public Task<Services> GetServices(CancellationToken ct = default(CancellationToken))
 		{
-			return Request<Services>(global::A.B.F(Actions, Username, null), ct);
+			return Request<Services>(XsiRequest.GetServices(Actions, Username, null), ct);
 		}
 
 		public Task<Versions> GetVersions(CancellationToken ct = default(CancellationToken))
 		{
-			return Request<Versions>(global::A.B.D(Actions, Username), ct);
+			return Request<Versions>(XsiRequest.GetVersions(Actions, Username), ct);
 		}
 
 		public Task<Calls> GetCalls(string userId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<Calls>(global::A.B.bws(Actions, userId), ct);
+			return Request<Calls>(XsiRequest.GetCalls(Actions, userId), ct);
 		}
 
 		public async Task<AccessDevices1> GetDeviceProfile(CancellationToken ct = default(CancellationToken))
@@ -380,7 +381,7 @@ namespace Device.Xsi.Client.Cti
 				// Raises numReceives so Received is not raised for this exchange. The finally
 				// block lowers it again even if the request throws.
 				IncSends(true, false);
-				return await Request<AccessDevices1>(global::A.B.d(Actions, Username), ct);
+				return await Request<AccessDevices1>(XsiRequest.GetDeviceProfile(Actions, Username), ct);
 			}
 			finally
 			{
@@ -390,102 +391,102 @@ namespace Device.Xsi.Client.Cti
 
 		public Task<Response> PostBusyLampField(BusyLampField blf, CancellationToken ct)
 		{
-			return Request(global::A.B.A(Actions, Username, blf), ct);
+			return Request(XsiRequest.PutBlfStatus(Actions, Username, blf), ct);
 		}
 
 		public Task<BusyLampField> GetBusyLampField(CancellationToken ct)
 		{
-			return Request<BusyLampField>(global::A.B.a(Actions, Username), ct);
+			return Request<BusyLampField>(XsiRequest.GetBlfStatus(Actions, Username), ct);
 		}
 
 		public Task<CallLogs> GetCallLogs(CancellationToken ct = default(CancellationToken))
 		{
-			return Request<CallLogs>(global::A.B.E(Actions, Username), ct);
+			return Request<CallLogs>(XsiRequest.GetCallLogs(Actions, Username), ct);
 		}
 
 		public Task<Personal> GetPersonalDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Personal>(global::A.B.A(Actions, Username, gd.bB(), startZeroBased, count, extras), ct);
+			return Request<Personal>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bB(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<EnterpriseCommon> GetEnterpriseCommonDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<EnterpriseCommon>(global::A.B.A(Actions, Username, gd.bb(), startZeroBased, count, extras), ct);
+			return Request<EnterpriseCommon>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bb(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<GroupCommon> GetGroupCommonDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<GroupCommon>(global::A.B.A(Actions, Username, gd.bC(), startZeroBased, count, extras), ct);
+			return Request<GroupCommon>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bC(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Enterprise> GetEnterpriseDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Enterprise>(global::A.B.A(Actions, Username, gd.bc(), startZeroBased, count, extras), ct);
+			return Request<Enterprise>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bc(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Group> GetGroupDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Group>(global::A.B.A(Actions, Username, gd.bD(), startZeroBased, count, extras), ct);
+			return Request<Group>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bD(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Response> HoldCall(string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.bws(Actions, Username, callId), ct);
+			return Request(XsiRequest.Hold(Actions, Username, callId), ct);
 		}
 
 		public Task<Response> PauseRecording(string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.b(Actions, Username, callId), ct);
+			return Request(XsiRequest.PauseCallRecording(Actions, Username, callId), ct);
 		}
 
 		public Task<Response> ResumeRecording(string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.C(Actions, Username, callId), ct);
+			return Request(XsiRequest.ResumeCallRecording(Actions, Username, callId), ct);
 		}
 
 		public Task<Response> ReleaseCall(string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username, callId), ct);
+			return Request(XsiRequest.ReleaseCall(Actions, Username, callId), ct);
 		}
 
 		public Task<CallStartInfo> Dial(string address, string location, string locationAddress, string origin, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<CallStartInfo>(global::A.B.A(Actions, Username, address, location, locationAddress, origin), ct);
+			return Request<CallStartInfo>(XsiRequest.Dial(Actions, Username, address, location, locationAddress, origin), ct);
 		}
 
 		public Task<Profile> GetProfile(CancellationToken ct = default(CancellationToken))
 		{
-			return Request<Profile>(global::A.B.e(Actions, Username), ct);
+			return Request<Profile>(XsiRequest.GetProfile(Actions, Username), ct);
 		}
 
 		public Task<Response> Talk(string callId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.a(Actions, Username, callId), ct);
+			return Request(XsiRequest.Talk(Actions, Username, callId), ct);
 		}
 
 		public Task<Response> Conference(string heldCallId, string consultCallId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username, heldCallId, consultCallId), ct);
+			return Request(XsiRequest.ConferenceCalls(Actions, Username, heldCallId, consultCallId), ct);
 		}
 
 		public Task<Response> ConsultTransfer(string heldCallId, string consultCallId, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.a(Actions, Username, heldCallId, consultCallId), ct);
+			return Request(XsiRequest.ConsultativeTransfer(Actions, Username, heldCallId, consultCallId), ct);
 		}
 
 		public Task<Response> BlindTransfer(string callId, string address, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.bws(Actions, Username, callId, address), ct);
+			return Request(XsiRequest.BlindTransfer(Actions, Username, callId, address), ct);
 		}
 
 		public Task<Response> TransmitDtmf(string callId, string digits, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.b(Actions, Username, callId, digits), ct);
+			return Request(XsiRequest.TransmitDTMF(Actions, Username, callId, digits), ct);
 		}
 
 		public Task<CallStartInfo> DirectedCallPickup(string address, CancellationToken ct = default(CancellationToken))
 		{
-			return Request<CallStartInfo>(global::A.B.c(Actions, Username, address), ct);
+			return Request<CallStartInfo>(XsiRequest.DirectedCallPickup(Actions, Username, address), ct);
 		}
 
 		/// <summary>
@@ -493,12 +494,12 @@ namespace Device.Xsi.Client.Cti
 		/// </summary>
 		public async Task<XsiCtiChannel> AddChannelAsync(string channelSetId, CancellationToken ct = default(CancellationToken), int expires = 660)
 		{
-			return new XsiCtiChannel(this, channelSetId, await Request<Channel>(global::A.B.A(Events, channelSetId, expires, 100, 1), ct));
+			return new XsiCtiChannel(this, channelSetId, await Request<Channel>(XsiRequest.AddChannel(Events, channelSetId, expires, 100, 1), ct));
 		}
 
 		public Task CallCenterRequest(CallCenter cc, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(global::A.B.A(Actions, Username, cc), ct);
+			return Request(XsiRequest.PutAgentState(Actions, Username, cc), ct);
 		}
 
 		/// <summary>

@@ -929,6 +929,236 @@ namespace Device.Xsi.Client.Helpers
             return result;
         }
 
+        /// <summary>
+        /// DELETE an entry of the user's personal directory
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <param name="id">ID of the entry</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload DeletePersonalRecord(string baseUri, string userId, string id)
+        {
+            // Unlike the other ids, the entry id is escaped, since it is a name the user typed.
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/directories/Personal/{System.Uri.EscapeDataString(id)}",
+                method = UriPayload.Methods.Delete,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// PUT a disposition code on a call or, without a call id, at the ACD level
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <param name="code">Disposition code</param>
+        /// <param name="callId">ID of the call, if any</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload PutDispositionCode(string baseUri, string userId, string code, string callId = null)
+        {
+            var uri = callId.IsNullOrEmpty()
+                ? $"/{baseUri}/user/{userId}/acd/dispositionCode?dispositionCode={code}"
+                : $"/{baseUri}/user/{userId}/calls/{callId}/dispositioncode?dispositionCode={code}";
+
+            return new RequestPayload
+            {
+                uri = uri,
+                method = UriPayload.Methods.Put,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the supervisors of the agent's call centers
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetSupervisors(string baseUri, string userId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/telephony/agentSupervisors",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the agent unavailable codes of a group in an enterprise
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="groupId">ID of the group</param>
+        /// <param name="enterpriseId">ID of the enterprise</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetEnterpriseUnavailableCodes(string baseUri, string groupId, string enterpriseId)
+        {
+            // This path is not under user, like GetTrunkGroupState.
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/group/{groupId}/acd/voiceUnavailable?entid={enterpriseId}",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the agent unavailable codes of a group of a service provider
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="groupId">ID of the group</param>
+        /// <param name="serviceProviderId">ID of the service provider</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetServiceProviderUnavailableCodes(string baseUri, string groupId, string serviceProviderId)
+        {
+            // Differs from GetEnterpriseUnavailableCodes only in the query key.
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/group/{groupId}/acd/voiceUnavailable?spid={serviceProviderId}",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the disposition codes of a call center
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="serviceUserId">ID of the call center</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetDispositionCodes(string baseUri, string serviceUserId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/serviceUser/{serviceUserId}/acd/dispositionCode",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the DNIS of a call center
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="serviceUserId">ID of the call center</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetAcdDnis(string baseUri, string serviceUserId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/serviceUser/{serviceUserId}/directories/acddnis",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the user's services, or one service by name
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <param name="name">Name of the service; null or empty for the list of services</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetServices(string baseUri, string userId, string name = null)
+        {
+            var uri = $"/{baseUri}/user/{userId}/services";
+
+            if (!name.IsNullOrEmpty())
+            {
+                uri += $"/{name}";
+            }
+
+            return new RequestPayload
+            {
+                uri = uri,
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the versions the server offers
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user (not part of the path)</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetVersions(string baseUri, string userId)
+        {
+            // The HTTP side asks for "v2.0" below its actions path; the other builders add their
+            // user paths where "v2.0/" stands there, so this is the base uri itself.
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the active calls of a user
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetCalls(string baseUri, string userId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/calls",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the access devices of a user
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetDeviceProfile(string baseUri, string userId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/profile/device",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the call logs of a user: placed, received and missed
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetCallLogs(string baseUri, string userId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/log?type=1",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
+        /// GET the profile of a user
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetProfile(string baseUri, string userId)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/profile",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
         #endregion
     }
 }

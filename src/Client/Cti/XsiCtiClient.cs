@@ -286,7 +286,7 @@ namespace Device.Xsi.Client.Cti
 
 		public Task SavePersonalRecord(Personal p, CancellationToken ct = default(CancellationToken))
 		{
-			return Request(XsiRequest.PutDnd(Actions, Username, p), ct);
+			return Request(XsiRequest.PostPersonalRecord(Actions, Username, p), ct);
 		}
 
 		public Task DeletePersonalRecord(string id, CancellationToken ct = default(CancellationToken))
@@ -406,27 +406,27 @@ namespace Device.Xsi.Client.Cti
 
 		public Task<Personal> GetPersonalDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Personal>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bB(), startZeroBased, count, extras), ct);
+			return Request<Personal>(XsiRequest.GetDirectories(Actions, Username, gd.bB(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<EnterpriseCommon> GetEnterpriseCommonDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<EnterpriseCommon>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bb(), startZeroBased, count, extras), ct);
+			return Request<EnterpriseCommon>(XsiRequest.GetDirectories(Actions, Username, gd.bb(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<GroupCommon> GetGroupCommonDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<GroupCommon>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bC(), startZeroBased, count, extras), ct);
+			return Request<GroupCommon>(XsiRequest.GetDirectories(Actions, Username, gd.bC(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Enterprise> GetEnterpriseDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Enterprise>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bc(), startZeroBased, count, extras), ct);
+			return Request<Enterprise>(XsiRequest.GetDirectories(Actions, Username, gd.bc(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Group> GetGroupDirectories(CancellationToken ct, int startZeroBased = 0, int count = 1000, Dictionary<string, string> extras = null)
 		{
-			return Request<Group>(XsiRequest.GetAvailableAudioDevices(Actions, Username, gd.bD(), startZeroBased, count, extras), ct);
+			return Request<Group>(XsiRequest.GetDirectories(Actions, Username, gd.bD(), startZeroBased, count, extras), ct);
 		}
 
 		public Task<Response> HoldCall(string callId, CancellationToken ct = default(CancellationToken))

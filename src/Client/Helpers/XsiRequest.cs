@@ -948,6 +948,51 @@ namespace Device.Xsi.Client.Helpers
         }
 
         /// <summary>
+        /// POST an entry to the user's personal directory
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <param name="record">The entry</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload PostPersonalRecord(string baseUri, string userId, Personal record)
+        {
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/directories/Personal",
+                method = UriPayload.Methods.Post,
+                @params = UriPayload.Params.Json,
+                payload = record.ToXmlElement()
+            };
+        }
+
+        /// <summary>
+        /// GET a page of one of the user's directories
+        /// </summary>
+        /// <param name="baseUri">XSI base uri</param>
+        /// <param name="userId">ID of the user</param>
+        /// <param name="directory">The directory</param>
+        /// <param name="startZeroBased">The first entry, counted from 0</param>
+        /// <param name="count">How many entries at most</param>
+        /// <param name="filter">Search criteria, appended as given</param>
+        /// <returns><see cref="RequestPayload"/></returns>
+        internal static RequestPayload GetDirectories(string baseUri, string userId, string directory, int startZeroBased, int count, Dictionary<string, string> filter)
+        {
+            // The server's start index is 1-based, as in the HTTP client's directory request.
+            var queries = new List<string>
+            {
+                $"searchCriteriaExactUserGroup.start={startZeroBased + 1}",
+                $"searchCriteriaExactUserGroup.responsesPerPage={count}"
+            };
+            filter?.ForEach(z => queries.Add($"{z.Key}={z.Value}"));
+            return new RequestPayload
+            {
+                uri = $"/{baseUri}/user/{userId}/directories/{directory}?{string.Join("&", queries)}",
+                method = UriPayload.Methods.Get,
+                @params = UriPayload.Params.Json
+            };
+        }
+
+        /// <summary>
         /// PUT a disposition code on a call or, without a call id, at the ACD level
         /// </summary>
         /// <param name="baseUri">XSI base uri</param>

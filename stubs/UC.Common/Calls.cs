@@ -220,7 +220,10 @@ namespace UC.Common.Device
         }
     }
 
-    /// <summary>The calls of one line, kept by the server's call id.</summary>
+    /// <summary>
+    /// The calls of one line, kept by the server's call id. The line is off hook while it has
+    /// calls and idle when the last one ends.
+    /// </summary>
     public class CallHub
     {
         readonly ITelephonyFeature _parent;
@@ -273,6 +276,7 @@ namespace UC.Common.Device
                 var call = _calls.GetOrAdd(info.HostId, _ => _parent.CreateCall(info));
                 call.Update(info);
                 _lastCall = call;
+                HookState = HookState.OffHook;
                 return call;
             }
         }
@@ -289,6 +293,10 @@ namespace UC.Common.Device
                 if (end)
                 {
                     call.End();
+                }
+                if (_calls.IsEmpty)
+                {
+                    HookState = HookState.Idle;
                 }
                 return true;
             }

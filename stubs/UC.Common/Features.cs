@@ -136,6 +136,35 @@ namespace UC.Common.Device.Features
 
         public MonitoredPeer GetMonitoredPeerById(string id) => id != null && _monitored.TryGetValue(id, out var peer) ? peer : null;
 
+        /// <summary>
+        /// Starts watching the peer: its monitored form is registered before the device subscribes,
+        /// and the watch ends when the result's stop token fires.
+        /// </summary>
+        public async Task<MonitoredPeer> MonitorPeer(Peer peer)
+        {
+            var monitored = _monitored.GetOrAdd(peer.Id, _ => CreateMonitoredPeer(peer));
+            try
+            {
+                var result = await InnerMonitorPeer(peer);
+                result.Stop.Token.Register(() => _ = UnmonitorPeer(peer));
+                return monitored;
+            }
+            catch
+            {
+                _monitored.TryRemove(peer.Id, out _);
+                throw;
+            }
+        }
+
+        public async Task UnmonitorPeer(Peer peer)
+        {
+            if (_monitored.TryRemove(peer.Id, out var monitored))
+            {
+                await InnerUnmonitorPeer(peer);
+                monitored.Detach();
+            }
+        }
+
         protected abstract MonitoredPeer CreateMonitoredPeer(Peer peer);
 
         protected abstract Task<MonitorResult> InnerMonitorPeer(Peer peer);
@@ -172,6 +201,11 @@ namespace UC.Common.Device.Features
         public abstract AgentStateInfo[] SupportedAgentStates { get; }
 
         public abstract Task<CallCenter[]> FetchCallCenters();
+
+        /// <summary>Starts the call center's queue statistics, which arrive as <see cref="CallCenterInfo"/>.</summary>
+        public Task Monitor(CallCenter callCenter) => InnerMonitor(callCenter);
+
+        public Task Unmonitor(CallCenter callCenter) => InnerUnmonitor(callCenter);
 
         protected virtual Task InnerMonitor(CallCenter c) => Task.CompletedTask;
 

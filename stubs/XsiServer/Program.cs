@@ -1,11 +1,13 @@
 // Stand-in for the XSI application server (not the real one): host, authentication and routing of the
-// XSI-Actions and XSI-Events requests the plug-in sends, the OAuth token path and the device configuration files.
+// XSI-Actions and XSI-Events requests the plug-in sends (profile, services and settings, devices, calls, directories,
+// call logs, call center agent and queues), the OAuth token path and the device configuration files.
 // Usage: dotnet run --project stubs/XsiServer -- [--urls http://localhost:5080] [--data users.xml] [--token-path /oauth/token]
 //        [--channel-expires 3600]  the longest a channel may live (seconds): longer requests are cut to it
 //        [--event-delay 100]  how long after its reply the events a request causes are sent (milliseconds)
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using XsiServer;
 
@@ -187,8 +189,8 @@ Reply Events(HttpContext ctx, string[] segs, string body)
             return store.Acknowledge(user, Child(sent, "eventID"), Int("statusCode") ?? 0, Child(sent, "reason"))
                 ? new Reply(200)
                 : NotFound("event " + Child(sent, "eventID"));
-        default: // subscribe
-            var target = store.FindUser(End(1));
+        default: // subscribe: to a user or a call center
+            var target = store.FindUser(End(1))?.Id ?? store.FindCallCenter(End(1))?.Id;
             if (target == null)
             {
                 return NotFound("user " + End(1));
@@ -200,7 +202,7 @@ Reply Events(HttpContext ctx, string[] segs, string body)
                 return Error(400, 4000, "Expected <Subscription> with event and channelSetId");
             }
 
-            return Xml(SubscriptionDoc(store.Subscribe(user, target.Id, Child(sent, "event"), Child(sent, "channelSetId"),
+            return Xml(SubscriptionDoc(store.Subscribe(user, target, Child(sent, "event"), Child(sent, "channelSetId"),
                 Child(sent, "applicationId"), Int("expires") ?? 3600)));
     }
 }
@@ -239,7 +241,8 @@ async Task StreamChannel(HttpContext ctx, EventChannel ch)
     }
 }
 
-// XSI-Actions: any path prefix, routed on what follows the first "user" segment (or a bare trailing "v2.0").
+// XSI-Actions: any path prefix, routed on what follows the first "user" segment (or a bare trailing "v2.0", or
+// group/{id}/… and serviceUser/{id}/… for call centers).
 Reply Actions(HttpContext ctx, string[] segs, string body)
 {
     var ui = Array.IndexOf(segs, "user");
@@ -255,7 +258,7 @@ Reply Actions(HttpContext ctx, string[] segs, string body)
     {
         return method == "GET" && segs.Length > 0 && segs[^1] == "v2.0"
             ? Xml(new XElement(X("Versions"), new XElement(X("commands"), new XElement(X("baseline"), store.Baseline))))
-            : NotFound(ctx.Request.Path);
+            : method == "GET" ? Acd(ctx, segs) : NotFound(ctx.Request.Path);
     }
 
     var rest = segs[(ui + 2)..];
@@ -268,6 +271,26 @@ Reply Actions(HttpContext ctx, string[] segs, string body)
             return Xml(new XElement(X("AccessDevices"), user.Devices.Select(d => AccessDevice(ctx, d))));
         case ("PUT", "profile/password"):
             return ChangePassword(user, body);
+        case ("GET", "log"):
+            return Xml(CallLogs(user));
+        case ("GET", "directories/Enterprise" or "directories/Group"):
+            return Xml(Directory(ctx, user, rest[1]));
+        case ("GET", _) when sub.Equals("services/CallCenter", StringComparison.OrdinalIgnoreCase) && store.CallCentersOf(user).Count > 0:
+            return Xml(AgentDoc(user));
+        case ("PUT", "executive/callCenterRequest"):
+            return CallCenterRequest(user, body);
+        case ("GET", "telephony/agentSupervisors"):
+            return Xml(new XElement(X("Supervisors"), new XElement(X("callCenters"), store.CallCentersOf(user).Select(c =>
+                new XElement(X("callCenter"), new XElement(X("serviceUserID"), c.Id), new XElement(X("supervisorList"),
+                    c.Supervisors.Select(store.FindUser).Where(s => s != null).Select(s => new XElement(X("userDetails"), Details(s)))))))));
+        case ("POST", "acd/assistance"):
+            if (store.CallCentersOf(user).Count == 0)
+            {
+                return Error(400, 4000, $"{user.Id} is no call center agent");
+            }
+
+            user.AssistanceRequests.Add(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+            return new Reply(200);
         case ("GET", "services"):
             var prefix = "/" + string.Join('/', segs[..(ui + 2)]) + "/services/";
             return Xml(new XElement(X("Services"), user.Services.Select(s =>
@@ -380,6 +403,8 @@ Reply Service(User user, string method, string key, string body)
                 return Error(400, 4000, "Request body is not an XML document");
             }
 
+            var wasActive = Child(docs.GetValueOrDefault(key), "active") is "true" or "1";
+
             if (method == "POST" && docs.TryGetValue(key, out var old) && old.Name == sent.Name)
             {
                 foreach (var child in sent.Elements())
@@ -391,6 +416,15 @@ Reply Service(User user, string method, string key, string body)
             else
             {
                 docs[key] = sent;
+            }
+
+            // A change of Do Not Disturb's active flag goes to the user's Do Not Disturb and Advanced Call subscribers.
+            if (key.Equals("DoNotDisturb", StringComparison.OrdinalIgnoreCase) && (Child(docs[key], "active") is "true" or "1") != wasActive)
+            {
+                foreach (var package in new[] { "Do Not Disturb", "Advanced Call" })
+                {
+                    store.Publish(user.Id, package, Store.EventData("DoNotDisturbEvent", new XElement(X("info"), docs[key].Elements())));
+                }
             }
 
             return new Reply(200);
@@ -419,14 +453,150 @@ Reply ChangePassword(User user, string body)
 
 XElement Profile(User u)
 {
-    XElement E(string name) => u.Attr(name) is { } v ? new XElement(X(name), v) : null;
-    var sp = u.Attr("serviceProvider") is { } spv
-        ? new XElement(X("serviceProvider"), new XAttribute("isEnterprise", u.Attr("isEnterprise") ?? "false"), spv)
-        : null;
-    var details = new XElement(X("details"), new XElement(X("userId"), u.Attr("userId") ?? u.Id),
-        E("firstName"), E("lastName"), E("groupId"), sp, E("number"), E("extension"));
+    XElement E(string name) => Opt(name, u.Attr(name));
     var more = new XElement(X("additionalDetails"), E("department"), E("emailAddress"));
-    return new XElement(X("Profile"), details, more.HasElements ? more : null, E("passwordExpiresDays"), E("countryCode"));
+    return new XElement(X("Profile"), new XElement(X("details"), Details(u)), more.HasElements ? more : null, E("passwordExpiresDays"), E("countryCode"));
+}
+
+// The user's userDetails fields (Profile details, supervisors).
+static object[] Details(User u) => [new XElement(X("userId"), u.Attr("userId") ?? u.Id), Opt("firstName", u.Attr("firstName")),
+    Opt("lastName", u.Attr("lastName")), Opt("groupId", u.Attr("groupId")), u.Attr("serviceProvider") is { } sp
+        ? new XElement(X("serviceProvider"), new XAttribute("isEnterprise", u.Attr("isEnterprise") ?? "false"), sp)
+        : null, Opt("number", u.Attr("number")), Opt("extension", u.Attr("extension"))];
+
+// GET directories/{Enterprise|Group}: the users and call centers of the requester's service provider (Enterprise) or
+// of its group too (Group) that match the criteria, one page of them. Query: searchCriteriaExactUserGroup.start (1-based)
+// and .responsesPerPage, then key=value criteria, sent raw (not URL-encoded). A key names a field: userId and
+// subscriberId → userId, groupId, serviceProviderId, firstName, lastName, emailAddress and userEmailAddress →
+// emailAddress, number, extension (other keys are ignored). A value in single quotes is literal, a trailing * (after
+// the quotes) makes it a prefix, % inside matches any run of characters; case is ignored. An empty value ('' too) or
+// a lone * constrains nothing. The criteria left are OR-ed (the client sends one query under several keys); with none
+// left every entry matches. totalAvailableRecords counts all matches.
+XElement Directory(HttpContext ctx, User user, string mode)
+{
+    int start = 1, size = int.MaxValue;
+    var criteria = new List<(Func<DirectoryEntry, string> Field, Regex Pattern)>();
+    foreach (var pair in (ctx.Request.QueryString.Value ?? "").TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries))
+    {
+        var eq = pair.IndexOf('=');
+        var (key, value) = eq < 0 ? (pair, "") : (pair[..eq], Uri.UnescapeDataString(pair[(eq + 1)..]));
+        Func<DirectoryEntry, string> field = key switch
+        {
+            "userId" or "subscriberId" => e => e.UserId,
+            "groupId" => e => e.GroupId,
+            "serviceProviderId" => e => e.ServiceProvider,
+            "firstName" => e => e.FirstName,
+            "lastName" => e => e.LastName,
+            "emailAddress" or "userEmailAddress" => e => e.EmailAddress,
+            "number" => e => e.Number,
+            "extension" => e => e.Extension,
+            _ => null,
+        };
+        if (key == "searchCriteriaExactUserGroup.start") start = int.TryParse(value, out var n) ? Math.Max(n, 1) : 1;
+        else if (key == "searchCriteriaExactUserGroup.responsesPerPage") size = int.TryParse(value, out var m) ? Math.Max(m, 0) : size;
+        else if (field != null && Pattern(value) is { } pattern) criteria.Add((field, pattern));
+    }
+
+    static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+    var matches = store.Directory().Where(e => Same(e.ServiceProvider, user.Attr("serviceProvider")) &&
+            (mode == "Enterprise" || Same(e.GroupId, user.Attr("groupId"))) &&
+            (criteria.Count == 0 || criteria.Any(c => c.Pattern.IsMatch(c.Field(e) ?? ""))))
+        .ToList();
+    var page = matches.Skip(start - 1).Take(size).ToList();
+    return new XElement(X(mode), new XElement(X("startIndex"), start), new XElement(X("numberOfRecords"), page.Count),
+        new XElement(X("totalAvailableRecords"), matches.Count), new XElement(X(mode == "Enterprise" ? "enterpriseDirectory" : "groupDirectory"),
+            page.Select(e => new XElement(X("directoryDetails"), Opt("userId", e.UserId), Opt("firstName", e.FirstName), Opt("lastName", e.LastName),
+                Opt("groupId", e.GroupId), Opt("number", e.Number), Opt("extension", e.Extension),
+                e.Department != null || e.EmailAddress != null
+                    ? new XElement(X("additionalDetails"), Opt("department", e.Department), Opt("emailAddress", e.EmailAddress))
+                    : null))));
+}
+
+// A directory criterion's value as a pattern (see Directory); null when it constrains nothing.
+static Regex Pattern(string value)
+{
+    var prefix = value.EndsWith('*');
+    var text = prefix ? value[..^1] : value;
+    text = text.Length >= 2 && text[0] == '\'' && text[^1] == '\'' ? text[1..^1] : text;
+    return text.Length == 0 ? null : new Regex("^" + string.Join(".*", text.Split('%').Select(Regex.Escape)) + (prefix ? "" : "$"),
+        RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+}
+
+// GET log: the user's calls as the server saw them, newest first: placed, received and missed (each always present).
+XElement CallLogs(User u) => new(X("CallLogs"), new[] { "placed", "received", "missed" }.Select(kind => new XElement(X(kind),
+    u.CallLog.Where(e => e.Kind == kind).Reverse().Select(e => new XElement(X("callLogsEntry"),
+        Opt("countryCode", store.FindUser(e.Remote.UserId)?.Attr("countryCode") ?? u.Attr("countryCode")), Opt("phoneNumber", e.Remote.Number),
+        Opt("name", e.Remote.Name), new XElement(X("time"), DateTimeOffset.FromUnixTimeMilliseconds(e.Time).ToString("yyyy-MM-dd'T'HH:mm:ss.fffK")),
+        new XElement(X("callLogId"), e.CallId))))));
+
+// GET services/CallCenter of an agent: the agent state, every call center it is an agent of (available = joined).
+XElement AgentDoc(User u) => new(X("CallCenter"), new XElement(X("agentACDState"), u.AcdState),
+    u.AcdState == "Unavailable" ? Opt("agentUnavailableCode", u.UnavailableCode) : null,
+    new XElement(X("callCenterList"), store.CallCentersOf(u).Select(c => new XElement(X("callCenterDetails"),
+        new XElement(X("serviceUserId"), c.Id), new XElement(X("available"), u.Joined.Contains(c.Id) ? "true" : "false")))),
+    new XElement(X("makeOutgoingCallsAsCallCenter"), u.OutgoingAsCallCenter ? "true" : "false"),
+    u.OutgoingDnis is { } d ? new XElement(X("outgoingCallDNIS"), new XElement(X("serviceUserId"), d.CallCenter), new XElement(X("name"), d.Name)) : null);
+
+// PUT executive/callCenterRequest: a CallCenter document carrying the agent state, joins/leaves and outgoing DNIS to apply.
+Reply CallCenterRequest(User user, string body)
+{
+    var sent = ParseXml(body);
+    if (sent?.Name.LocalName != "CallCenter")
+    {
+        return Error(400, 4000, "Expected <CallCenter>");
+    }
+
+    static XElement Part(XElement e, string name) => e?.Elements().FirstOrDefault(c => c.Name.LocalName == name);
+    static bool? Flag(string v) => v == null ? null : v.Trim() is "true" or "1";
+    var joins = Part(sent, "callCenterList")?.Elements().Where(e => Flag(Child(e, "available")) != null)
+        .Select(e => (Child(e, "serviceUserId"), Flag(Child(e, "available")).Value)).ToList() ?? [];
+    var dnis = Part(sent, "outgoingCallDNIS") is { } o ? (Child(o, "serviceUserId"), Child(o, "name")) : ((string, string)?)null;
+    return store.AgentRequest(user, Child(sent, "agentACDState"), Child(sent, "agentUnavailableCode"), joins,
+        Flag(Child(sent, "makeOutgoingCallsAsCallCenter")), dnis) is { } refused ? Error(400, 4000, refused) : new Reply(200);
+}
+
+// GET group/{id}/acd/voiceUnavailable?entid|spid={service provider}: the group's agent unavailable codes.
+// GET serviceUser/{id}/acd/dispositionCode, serviceUser/{id}/directories/acddnis: a call center's disposition codes, DNIS.
+Reply Acd(HttpContext ctx, string[] segs)
+{
+    static string Flag(XElement e, string name) => (string)e.Attribute(name) ?? "false";
+    static XElement Attr(XElement e, string name, string attr) => Opt(name, (string)e.Attribute(attr));
+    string After(string seg, out string id)
+    {
+        var i = Array.IndexOf(segs, seg);
+        id = i >= 0 && i + 1 < segs.Length ? segs[i + 1] : null;
+        return id != null ? string.Join('/', segs[(i + 2)..]) : null;
+    }
+
+    if (After("group", out var groupId) == "acd/voiceUnavailable")
+    {
+        var group = store.FindGroup(groupId);
+        var sp = ctx.Request.Query["entid"].FirstOrDefault() ?? ctx.Request.Query["spid"].FirstOrDefault();
+        return group == null || sp != null && !string.Equals(sp, (string)group.Attribute("serviceProvider"), StringComparison.OrdinalIgnoreCase)
+            ? NotFound($"group {groupId} of {sp}")
+            : Xml(new XElement(X("ACDAgentUnavailableCodes"), new XElement(X("enableAgentUnavailableCodes"), Flag(group, "enableAgentUnavailableCodes")),
+                new XElement(X("unavailableCodes"), group.Elements("unavailableCode").Select(c => new XElement(X("unavailableCodeDetail"),
+                    new XElement(X("active"), (string)c.Attribute("active") ?? "true"), Attr(c, "code", "code"), Attr(c, "description", "description"))))));
+    }
+
+    var what = After("serviceUser", out var centerId);
+    var center = store.FindCallCenter(centerId);
+    return (what, center) switch
+    {
+        (_, null) => NotFound(ctx.Request.Path),
+        // Root named as the client's class (ACDCallDispostionCodes) declares it.
+        ("acd/dispositionCode", _) => Xml(new XElement(X("ACDCallDispostionCodes"),
+            new XElement(X("enableCallDispositionCodes"), Flag(center.Data, "enableCallDispositionCodes")),
+            new XElement(X("includeOrganizationCodes"), Flag(center.Data, "includeOrganizationCodes")),
+            new XElement(X("forceUseOfCallDispositionCodes"), Flag(center.Data, "forceUseOfCallDispositionCodes")),
+            new XElement(X("dispositionCodes"), center.Data.Elements("dispositionCode").Where(d => (string)d.Attribute("active") != "false")
+                .Select(d => new XElement(X("dispositionCodeDetail"), Attr(d, "code", "code"), Attr(d, "description", "description"),
+                    new XElement(X("level"), (string)d.Attribute("level") ?? "Queue")))))),
+        ("directories/acddnis", _) => Xml(new XElement(X("ACDDNIS"), new XElement(X("dnisInfoList"), center.Data.Elements("dnis").Select(d =>
+            new XElement(X("dnisInfo"), Attr(d, "name", "name"), Attr(d, "phoneNumber", "number"), Attr(d, "extension", "extension"),
+                Attr(d, "priority", "priority")))))),
+        _ => NotFound(ctx.Request.Path),
+    };
 }
 
 XElement AccessDevice(HttpContext ctx, XElement d)
@@ -532,6 +702,8 @@ static XElement ParseXml(string text)
 static string Child(XElement e, string name) => e?.Elements().FirstOrDefault(c => c.Name.LocalName == name)?.Value;
 
 static XName X(string name) => Store.Xsi + name;
+
+static XElement Opt(string name, object value) => value == null ? null : new XElement(X(name), value);
 
 static Reply Xml(XElement doc) => new(200, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" + doc);
 

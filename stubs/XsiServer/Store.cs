@@ -22,10 +22,46 @@ public sealed class User
     public readonly Dictionary<string, XElement> ServiceDocs = new(StringComparer.OrdinalIgnoreCase);
     /// <summary>Set by PUT executive/preferredAnswerEndpoint (deviceLinePort) and PUT acd/dispositionCode.</summary>
     public string PreferredAnswerEndpoint, DispositionCode;
+    /// <summary>
+    /// ACD agent state (used for users a call center lists as agents): agentACDState, its unavailable code, the
+    /// call centers joined, outgoing calls as a call center with that DNIS (call center id, DNIS name), and when the
+    /// agent asked for assistance (ms).
+    /// </summary>
+    public string AcdState, UnavailableCode;
+    public readonly HashSet<string> Joined = new(StringComparer.OrdinalIgnoreCase);
+    public bool OutgoingAsCallCenter;
+    public (string CallCenter, string Name)? OutgoingDnis;
+    public readonly List<long> AssistanceRequests = new();
+    /// <summary>The call log, oldest first: one entry per leg (placed, received or missed).</summary>
+    public readonly List<CallLogEntry> CallLog = new();
 
     public string Attr(string name) => (string)Data.Attribute(name);
     public IEnumerable<XElement> Devices => Data.Elements("accessDevice");
 }
+
+/// <summary>
+/// A call center of the data file (element Data): the users that may join it (Agents), its Supervisors, and the
+/// calls waiting in its queue with the time each queued. LeftQueue counts the calls that left the queue, LeftQueueWait
+/// adds up how long they waited (ms).
+/// </summary>
+public sealed class CallCenterQueue
+{
+    public string Id;
+    public XElement Data;
+    public readonly List<string> Agents = new(), Supervisors = new();
+    public readonly List<(CallLeg Leg, long Since)> Queue = new();
+    public int LeftQueue;
+    public long LeftQueueWait;
+
+    public string Attr(string name) => (string)Data.Attribute(name);
+}
+
+/// <summary>A call log entry: Kind is placed, received or missed; Remote the other party as the leg saw it then.</summary>
+public sealed record CallLogEntry(string Kind, string CallId, Party Remote, long Time);
+
+/// <summary>A directory entry: a user, or a call center (its name as first name).</summary>
+public sealed record DirectoryEntry(string UserId, string FirstName, string LastName, string GroupId, string ServiceProvider,
+    string Number, string Extension, string Department, string EmailAddress);
 
 /// <summary>An open event channel of a user: its stream writes the documents put in Queue, in order.</summary>
 public sealed class EventChannel
@@ -83,6 +119,8 @@ public sealed class Store
     readonly Dictionary<string, EventSubscription> _subscriptions = new(StringComparer.OrdinalIgnoreCase);
     readonly Dictionary<string, string> _sentEvents = new(StringComparer.OrdinalIgnoreCase); // eventID -> subscription id
     readonly Dictionary<string, CallLeg> _legs = new(StringComparer.Ordinal); // callId -> leg
+    readonly Dictionary<string, CallCenterQueue> _callCenters = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, XElement> _groups = new(StringComparer.OrdinalIgnoreCase);
     /// <summary>
     /// Set by the host while it handles a request: the events the request causes are collected here and written to
     /// their channels once the reply is out, as the client expects the reply before the events.
@@ -93,7 +131,7 @@ public sealed class Store
     // Data file: <xsiData baseline="…"><user id="…" password="…" firstName="…" …>
     //   <service name="…" [path="…"]>[service document]</service>…
     //   <accessDevice name="…" type="…" …><config>[config document]</config></accessDevice>…
-    // </user>…</xsiData>
+    // </user>…<group id="…" …>…</group>…<callCenter id="…" …>…</callCenter>…</xsiData>  (see the data file)
     public static Store Load(string file)
     {
         var root = XElement.Load(file);
@@ -117,7 +155,23 @@ public sealed class Store
                 }
             }
 
+            var acd = u.Element("acdAgent");
+            (user.AcdState, user.UnavailableCode) = ((string)acd?.Attribute("state") ?? "Sign-Out", (string)acd?.Attribute("unavailableCode"));
+            user.Joined.UnionWith(((string)acd?.Attribute("joined") ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries));
             store._users[user.Id] = user;
+        }
+
+        foreach (var g in root.Elements("group"))
+        {
+            store._groups[(string)g.Attribute("id")] = g;
+        }
+
+        foreach (var c in root.Elements("callCenter"))
+        {
+            var cc = new CallCenterQueue { Id = (string)c.Attribute("id"), Data = c };
+            cc.Agents.AddRange(c.Elements("agent").Select(a => (string)a.Attribute("userId")));
+            cc.Supervisors.AddRange(c.Elements("supervisor").Select(a => (string)a.Attribute("userId")));
+            store._callCenters[cc.Id] = cc;
         }
 
         return store;
@@ -136,6 +190,85 @@ public sealed class Store
     }
 
     public User UserForToken(string token) => _tokens.TryGetValue(token, out var id) ? FindUser(id) : null;
+
+    public XElement FindGroup(string id) => id != null && _groups.TryGetValue(id, out var g) ? g : null;
+
+    public CallCenterQueue FindCallCenter(string id) => id != null && _callCenters.TryGetValue(id, out var c) ? c : null;
+
+    /// <summary>The call centers that list the user as an agent.</summary>
+    public List<CallCenterQueue> CallCentersOf(User agent) =>
+        _callCenters.Values.Where(c => c.Agents.Contains(agent.Id, StringComparer.OrdinalIgnoreCase)).ToList();
+
+    /// <summary>The users, then the call centers, in data file order.</summary>
+    public IEnumerable<DirectoryEntry> Directory() => _users.Values.Select(u => new DirectoryEntry(u.Attr("userId") ?? u.Id,
+            u.Attr("firstName"), u.Attr("lastName"), u.Attr("groupId"), u.Attr("serviceProvider"), u.Attr("number"), u.Attr("extension"),
+            u.Attr("department"), u.Attr("emailAddress")))
+        .Concat(_callCenters.Values.Select(c => new DirectoryEntry(c.Id, c.Attr("name"), null, c.Attr("groupId"), c.Attr("serviceProvider"),
+            c.Attr("number"), c.Attr("extension"), null, null)));
+
+    /// <summary>
+    /// Applies an agent's callCenterRequest: agentACDState (code: its agentUnavailableCode, only with Unavailable, one of
+    /// the active codes of the agent's group), joins (call center id, available: join or leave), outgoing calls as a
+    /// call center and the DNIS (call center id, DNIS name) they show. Everything is checked before anything changes;
+    /// returns null or why it is refused. A change of state or joins sends each of the agent's call centers its
+    /// queue statistics.
+    /// </summary>
+    public string AgentRequest(User agent, string state, string code, List<(string Id, bool Available)> joins, bool? asCallCenter,
+        (string CallCenter, string Name)? dnis)
+    {
+        var centers = CallCentersOf(agent);
+        CallCenterQueue Center(string id) => centers.FirstOrDefault(c => string.Equals(c.Id, id, StringComparison.OrdinalIgnoreCase));
+        if (centers.Count == 0) return $"{agent.Id} is no call center agent";
+        if (state is not (null or "Sign-In" or "Available" or "Unavailable" or "Wrap-Up" or "Sign-Out")) return "Unknown agentACDState " + state;
+        if (code != null && (state ?? agent.AcdState) != "Unavailable") return "agentUnavailableCode needs agentACDState Unavailable";
+        if (code != null && !(FindGroup(agent.Attr("groupId"))?.Elements("unavailableCode") ?? [])
+                .Any(c => (string)c.Attribute("code") == code && (string)c.Attribute("active") != "false"))
+        {
+            return "Unknown agent unavailable code " + code;
+        }
+
+        if (joins.Where(j => Center(j.Id) == null).Select(j => j.Id ?? "").FirstOrDefault() is { } unknown) return "Unknown call center " + unknown;
+        if (dnis is { } d && Center(d.CallCenter)?.Data.Elements("dnis").Any(e => (string)e.Attribute("name") == d.Name) != true)
+        {
+            return $"Unknown DNIS {d.Name} of call center {d.CallCenter}";
+        }
+
+        var changed = state != null && (state != agent.AcdState || code != agent.UnavailableCode) ||
+                      joins.Any(j => agent.Joined.Contains(j.Id) != j.Available);
+        if (state != null) (agent.AcdState, agent.UnavailableCode) = (state, state == "Unavailable" ? code : null);
+        else if (code != null) agent.UnavailableCode = code;
+        foreach (var (id, available) in joins)
+        {
+            if (available) agent.Joined.Add(Center(id).Id); else agent.Joined.Remove(Center(id).Id);
+        }
+
+        agent.OutgoingAsCallCenter = asCallCenter ?? agent.OutgoingAsCallCenter;
+        if (dnis is { } set) agent.OutgoingDnis = (Center(set.CallCenter).Id, set.Name);
+        else if (asCallCenter == false) agent.OutgoingDnis = null;
+        if (changed) centers.ForEach(PublishQueueStatus);
+        return null;
+    }
+
+    /// <summary>Sends the call center's queue statistics to its "Call Center Monitoring" subscribers.</summary>
+    public void PublishQueueStatus(CallCenterQueue c) => Publish(c.Id, "Call Center Monitoring", EventData("CallCenterMonitoringEvent", MonitoringStatus(c)));
+
+    /// <summary>
+    /// Queue statistics from the state: agents assigned; staffed = joined and not signed out, idle = staffed and
+    /// Available, unavailable = staffed and Unavailable; calls in queue and the longest wait (s); expected wait = the
+    /// mean wait of the calls that left the queue (s). No queued call is ever handed to an agent here, so nothing is
+    /// answered from the queue: average handling time and speed of answer are 0.
+    /// </summary>
+    XElement MonitoringStatus(CallCenterQueue c)
+    {
+        var staffed = c.Agents.Select(FindUser).Where(a => a != null && a.Joined.Contains(c.Id) && a.AcdState != "Sign-Out").ToList();
+        XElement Value(string name, long v) => new(Xsi + name, new XElement(Xsi + "value", v));
+        return new XElement(Xsi + "monitoringStatus", Value("averageHandlingTime", 0),
+            Value("expectedWaitTime", c.LeftQueue == 0 ? 0 : c.LeftQueueWait / c.LeftQueue / 1000), Value("averageSpeedOfAnswer", 0),
+            Value("longestWaitTime", c.Queue.Count == 0 ? 0 : (Now() - c.Queue.Min(q => q.Since)) / 1000), Value("numCallsInQueue", c.Queue.Count),
+            new XElement(Xsi + "numAgentsAssigned", c.Agents.Count(a => FindUser(a) != null)), new XElement(Xsi + "numAgentsStaffed", staffed.Count),
+            new XElement(Xsi + "numStaffedAgentsIdle", staffed.Count(a => a.AcdState == "Available")),
+            new XElement(Xsi + "numStaffedAgentsUnavailable", staffed.Count(a => a.AcdState == "Unavailable")));
+    }
 
     // XSI-Events state. Like the rest, used while holding Gate; Publish and ExpireEvents take it themselves
     // (the lock is re-entrant), so they can be called from anywhere.
@@ -193,6 +326,11 @@ public sealed class Store
         };
         Renew(sub, expires);
         _subscriptions[sub.Id] = sub;
+        if (string.Equals(package, "Call Center Monitoring", StringComparison.OrdinalIgnoreCase) && FindCallCenter(targetId) is { } cc)
+        {
+            Deliver(sub, EventData("CallCenterMonitoringEvent", MonitoringStatus(cc))); // the statistics as they stand
+        }
+
         return sub;
     }
 
@@ -294,23 +432,36 @@ public sealed class Store
     public CallLeg FindLeg(User user, string id) => id != null && _legs.TryGetValue(id, out var l) && l.UserId == user.Id ? l : null;
 
     /// <summary>The user whose extension or number is dialled (also after "tel:", "+" or with the country code before it).</summary>
-    public User UserForNumber(string dialled)
-    {
-        var n = Dialled(dialled).TrimStart('+');
-        return n.Length == 0 ? null : _users.Values.FirstOrDefault(u => n == u.Attr("extension") ||
-            u.Attr("number") is { } number && (n == number || n == u.Attr("countryCode") + number));
-    }
+    public User UserForNumber(string dialled) => _users.Values.FirstOrDefault(u => Reaches(u.Data, dialled));
 
-    /// <summary>The caller's leg of a new call to number (alerting); the called user, if any, gets an alerting leg too.</summary>
+    /// <summary>The call center whose extension or number, or one of whose DNIS, is dialled.</summary>
+    public CallCenterQueue CallCenterForNumber(string dialled) =>
+        _callCenters.Values.FirstOrDefault(c => Reaches(c.Data, dialled) || c.Data.Elements("dnis").Any(d => Reaches(d, dialled)));
+
+    static bool Reaches(XElement e, string dialled) => Dialled(dialled).TrimStart('+') is { Length: > 0 } n &&
+        (n == (string)e.Attribute("extension") || (string)e.Attribute("number") is { } number && (n == number || n == (string)e.Attribute("countryCode") + number));
+
+    /// <summary>
+    /// The caller's leg of a new call to number (alerting); the called user, if any, gets an alerting leg too. A call to
+    /// a call center waits in its queue (alerting) until it is released.
+    /// </summary>
     public CallLeg MakeCall(User caller, string number)
     {
         var callee = UserForNumber(number);
-        var leg = NewLeg(caller.Id, "Originator", callee != null ? PartyOf(callee) : new Party(null, Dialled(number), null), null);
+        var center = callee == null ? CallCenterForNumber(number) : null;
+        var leg = NewLeg(caller.Id, "Originator", callee != null ? PartyOf(callee) : center != null
+            ? new Party(center.Attr("name"), center.Attr("number") ?? center.Attr("extension"), center.Id) : new Party(null, Dialled(number), null), null);
+        Log(leg, "placed");
         Send(leg, "CallOriginatedEvent");
         if (callee != null)
         {
             Link(leg, NewLeg(callee.Id, "Terminator", PartyOf(caller), leg.TrackingId));
             Send(leg.Peer, "CallReceivedEvent");
+        }
+        else if (center != null)
+        {
+            center.Queue.Add((leg, leg.StartTime));
+            PublishQueueStatus(center);
         }
 
         return leg;
@@ -328,6 +479,7 @@ public sealed class Store
         switch (action)
         {
             case "talk" when leg.State == "Alerting" && Answerable(leg):
+                Log(leg, "received");
                 foreach (var l in legs)
                 {
                     (l.State, l.AnswerTime) = ("Active", l.AnswerTime ?? Now());
@@ -450,6 +602,8 @@ public sealed class Store
         return leg;
     }
 
+    void Log(CallLeg l, string kind) => FindUser(l.UserId)?.CallLog.Add(new CallLogEntry(kind, l.Id, l.Remote, l.StartTime));
+
     void Send(CallLeg l, string type) => Publish(l.UserId, "Advanced Call", EventData(type, CallDoc(l)));
 
     void Update(CallLeg l, string state, string type)
@@ -458,12 +612,24 @@ public sealed class Store
         Send(l, type);
     }
 
-    /// <summary>Ends one leg; when it was the last leg left of a conference, the conference is released too.</summary>
+    /// <summary>
+    /// Ends one leg (an incoming one never answered is logged as missed, a queued one leaves its queue); when it was the
+    /// last leg left of a conference, the conference is released too.
+    /// </summary>
     void Release(CallLeg l, string releasingParty)
     {
         (l.ReleasingParty, l.ReleaseTime) = (releasingParty, Now());
+        if (Answerable(l)) Log(l, "missed");
         Update(l, "Released", "CallReleasedEvent");
         _legs.Remove(l.Id);
+        foreach (var c in _callCenters.Values.Where(c => c.Queue.Any(q => q.Leg == l)).ToList())
+        {
+            c.LeftQueue++;
+            c.LeftQueueWait += l.ReleaseTime.Value - c.Queue.First(q => q.Leg == l).Since;
+            c.Queue.RemoveAll(q => q.Leg == l);
+            PublishQueueStatus(c);
+        }
+
         if (l.Conference != null && !l.Conference.Any(_legs.ContainsKey))
         {
             Publish(l.UserId, "Advanced Call", EventData("ConferenceReleasedEvent", ConferenceDoc("Released", l.Conference)));

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Xml.Linq;
 using Device.Xsi.Client;
 using UC.Common;
 using UC.Common.Branding;
@@ -14,31 +13,15 @@ using CallState = UC.Common.CallState;
 
 namespace Device.Xsi.Tests
 {
-    /// <summary>The shipped users and carol, a third one for transfers.</summary>
-    public class CallServerFixture : XsiServerFixture
-    {
-        protected override void Edit(XDocument data)
-        {
-            var carol = new XElement(User(data, "bob"));
-            carol.SetAttributeValue("id", "carol");
-            carol.SetAttributeValue("password", "carol-pass-1");
-            carol.SetAttributeValue("firstName", "Carol");
-            carol.SetAttributeValue("number", "2025550103");
-            carol.SetAttributeValue("extension", "103");
-            carol.Elements("accessDevice").Remove();
-            data.Root.Add(carol);
-        }
-    }
-
-    public class TelephonyTests : IClassFixture<CallServerFixture>, IAsyncLifetime
+    public class TelephonyTests : IClassFixture<XsiServerFixture>, IAsyncLifetime
     {
         const string BobNumber = "2025550102";
         const string CarolNumber = "2025550103";
         const string Outside = "5550199";
-        readonly CallServerFixture _server;
+        readonly XsiServerFixture _server;
         ProbedHttpXsiDevice _alice, _bob, _carol;
 
-        public TelephonyTests(CallServerFixture server)
+        public TelephonyTests(XsiServerFixture server)
         {
             _server = server;
         }

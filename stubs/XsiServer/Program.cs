@@ -3,6 +3,7 @@
 // call logs, call center agent and queues), the OAuth token path and the device configuration files.
 // Usage: dotnet run --project stubs/XsiServer -- [--urls http://localhost:5080] [--data users.xml] [--token-path /oauth/token]
 //        [--channel-expires 3600]  the longest a channel may live (seconds): longer requests are cut to it
+//        [--page-size 1000]  the most directory entries one reply carries: larger pages are cut to it
 //        [--event-delay 100]  how long after its reply the events a request causes are sent (milliseconds)
 using System.Net;
 using System.Text;
@@ -28,6 +29,7 @@ builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
 var dataFile = Path.GetFullPath(builder.Configuration["data"] ?? Path.Combine(AppContext.BaseDirectory, "users.xml"));
 var tokenPath = "/" + (builder.Configuration["token-path"] ?? "/oauth/token").Trim('/');
 var maxChannelExpires = int.Parse(builder.Configuration["channel-expires"] ?? "3600");
+var maxPageSize = int.Parse(builder.Configuration["page-size"] ?? "1000");
 var eventDelay = int.Parse(builder.Configuration["event-delay"] ?? "100");
 var store = Store.Load(dataFile);
 Console.WriteLine($"XSI stand-in: data {dataFile}, token path {tokenPath}");
@@ -502,7 +504,7 @@ XElement Directory(HttpContext ctx, User user, string mode)
             (mode == "Enterprise" || Same(e.GroupId, user.Attr("groupId"))) &&
             (criteria.Count == 0 || criteria.Any(c => c.Pattern.IsMatch(c.Field(e) ?? ""))))
         .ToList();
-    var page = matches.Skip(start - 1).Take(size).ToList();
+    var page = matches.Skip(start - 1).Take(Math.Min(size, maxPageSize)).ToList();
     return new XElement(X(mode), new XElement(X("startIndex"), start), new XElement(X("numberOfRecords"), page.Count),
         new XElement(X("totalAvailableRecords"), matches.Count), new XElement(X(mode == "Enterprise" ? "enterpriseDirectory" : "groupDirectory"),
             page.Select(e => new XElement(X("directoryDetails"), Opt("userId", e.UserId), Opt("firstName", e.FirstName), Opt("lastName", e.LastName),

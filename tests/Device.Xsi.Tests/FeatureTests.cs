@@ -20,6 +20,33 @@ using CallCenter = UC.Common.Device.CallCenter;
 
 namespace Device.Xsi.Tests
 {
+    /// <summary>A server whose directory replies carry two entries at most.</summary>
+    public class SmallPageServerFixture : XsiServerFixture
+    {
+        protected override string Arguments => "--page-size 2";
+    }
+
+    public class DirectoryPagingTests : IClassFixture<SmallPageServerFixture>
+    {
+        readonly SmallPageServerFixture _server;
+
+        public DirectoryPagingTests(SmallPageServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public async Task FetchPeersReadsPageAfterPage()
+        {
+            var alice = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
+
+            var peers = await ((PeerFeature<HttpXsiDevice>)alice.GetFeature(FeatureType.Peers)).FetchPeers();
+
+            Assert.Equal(new[] { "alice", "bob", "carol", "sales-cc", "support-cc" }, peers.Select(p => p.Id).OrderBy(i => i));
+            await alice.Unload();
+        }
+    }
+
     /// <summary>The peers, call history, agent and settings features of a signed-in device.</summary>
     public class FeatureTests : IClassFixture<XsiServerFixture>, IAsyncLifetime
     {

@@ -271,6 +271,16 @@ namespace Device.Xsi.Tests
             Assert.Equal(until, assistant.Until.ToUniversalTime());
             Assert.False(assistant.NoExpiry);
             Assert.Equal("5550188", assistant.TransferTo);
+
+            var ring = new SimultaneousRingPersonalProfileSetting { Enabled = true, RingIfOnACall = true };
+            ring.SimultaneousRingLocations.Add(new SimultaneousRingPersonalProfileSetting.SimultaneousRingLocationListItem { Destination = "5550166", AnswerConfirmationRequired = true });
+            ring.SimultaneousRingLocations.Add(new SimultaneousRingPersonalProfileSetting.SimultaneousRingLocationListItem { Destination = "5550167", IsRemoved = true });
+            await Settings.UpdateSetting(ring);
+            var rings = (SimultaneousRingPersonalProfileSetting)await Settings.FetchSetting(typeof(SimultaneousRingPersonalProfileSetting));
+            Assert.True(rings.RingIfOnACall);
+            var location = Assert.Single(rings.SimultaneousRingLocations);
+            Assert.Equal("5550166", location.Destination);
+            Assert.True(location.AnswerConfirmationRequired);
         }
     }
 }

@@ -1,14 +1,8 @@
 using System;
-using System.Collections.Concurrent;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Device.Xsi.Client;
 using UC.Common.Branding;
@@ -17,67 +11,12 @@ using Xunit;
 
 namespace Device.Xsi.Tests
 {
-    /// <summary>Runs the stand-in licence server (stubs/LicenceServer, always refuses) over TLS on a free loopback port.</summary>
-    sealed class LicenceServerProcess : IDisposable
-    {
-        readonly Process _server;
-        readonly ConcurrentQueue<string> _output = new ConcurrentQueue<string>();
-
-        public LicenceServerProcess()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            var bin = new DirectoryInfo(AppContext.BaseDirectory);
-            var root = bin;
-            while (!Directory.Exists(Path.Combine(root.FullName, "stubs")))
-            {
-                root = root.Parent;
-            }
-            var dll = Path.Combine(root.FullName, "stubs", "LicenceServer", "bin", bin.Parent.Name, "net10.0", "LicenceServer.dll");
-            _server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port {Port} --tls")
-            {
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                UseShellExecute = false
-            });
-            _server.OutputDataReceived += (s, e) => { if (e.Data != null) _output.Enqueue(e.Data); };
-            _server.ErrorDataReceived += (s, e) => { };
-            _server.BeginOutputReadLine();
-            _server.BeginErrorReadLine();
-            if (!Printed("listening on"))
-            {
-                Dispose();
-                throw new InvalidOperationException("The stand-in licence server did not start");
-            }
-        }
-
-        public int Port { get; }
-
-        /// <summary>Waits up to 30 s for the server to print a line containing <paramref name="text"/>.</summary>
-        public bool Printed(string text) => SpinWait.SpinUntil(() => _output.Any(line => line.Contains(text)), TimeSpan.FromSeconds(30));
-
-        public void Dispose()
-        {
-            try
-            {
-                _server.Kill();
-                _server.WaitForExit(5000);
-            }
-            catch (InvalidOperationException)
-            {
-            }
-        }
-    }
-
     public class LicenceAndCredentialsTests
     {
         [Fact]
         public async Task GetLicencesEndsInTheServersRefusalAndClosesTheConnection()
         {
-            using var server = new LicenceServerProcess();
+            using var server = new StandInProcess("LicenceServer", port => $"--port {port}", "listening on");
             Branding.License.Server.Value = $"localhost:{server.Port}";
 
             var error = await Assert.ThrowsAsync<AggregateException>(() =>

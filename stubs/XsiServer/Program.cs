@@ -171,10 +171,6 @@ Reply Events(HttpContext ctx, string[] segs, string body)
         case ("heartbeat", _):
             store.Heartbeat(ch);
             return new Reply(200);
-        case ("channel", "PUT"):
-            ch.Expires = Int("expires") ?? ch.Expires;
-            ch.ExpiresAt = DateTime.UtcNow.AddSeconds(ch.Expires);
-            return Xml(Store.ChannelDoc(ch));
         case ("channel", _):
             store.CloseChannel(ch, "ExplicitDelete");
             return new Reply(200);

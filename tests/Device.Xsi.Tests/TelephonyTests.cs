@@ -178,6 +178,10 @@ namespace Device.Xsi.Tests
             await Phone(_alice).SetPreferredEndpoint(Line);
             await Phone(_alice).Hangup(alice);
 
+            var preferred = await Client.Http.XsiHttpClient.Create(_server.Url, null,
+                c => c.RequestAsync(System.Net.Http.HttpMethod.Get, c.Actions, "v2.0/user/alice/executive/preferredAnswerEndpoint"), "alice", "alice-pass-1", null, null);
+            Assert.Contains("<deviceLinePort>line</deviceLinePort>", preferred.Item1);
+
             await Assert.ThrowsAsync<UserFriendlyException>(() => Phone(_alice).SendDigits(alice, "1"));
         }
 

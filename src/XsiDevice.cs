@@ -1150,9 +1150,21 @@ namespace Device.Xsi
             /// </summary>
             /// <param name="meId">User id.</param>
             /// <returns>Async task.</returns>
-            public Task InitialSubscription(string meId)
+            public async Task InitialSubscription(string meId)
             {
-                return InnerMonitorPeer(meId, true);
+                await InnerMonitorPeer(meId, true);
+                var device = (XsiDevice)Device;
+                // The own user also gets each required package it does not hold yet. A package the
+                // server refuses (403) comes back with no subscription and is not registered.
+                await device.SubscriptionManager.WriterLock(async mgr =>
+                {
+                    foreach (var ep in device._requiredEventPackages.Where(p => !mgr.GetItems(z => z.IsSelf && z.HostId == meId && z.EventPackage == p).Any()))
+                    {
+                        var res = await device.SubscribeUser(meId, ep, true);
+                        if (res.Item2 != null)
+                            mgr.Register(res.Item2.subscriptionId, ep, meId, true);
+                    }
+                });
             }
             /// <summary>
             /// Monitors peer (not by MonitoredPeer).

@@ -1,6 +1,10 @@
 // Stand-in for the XSI application server (not the real one): host, authentication and routing of the
 // XSI-Actions and XSI-Events requests the plug-in sends (profile, services and settings, devices, calls, directories,
 // call logs, call center agent and queues), the OAuth token path and the device configuration files.
+// Subscriptions to a user or call center take any package; events go to their subscribers: Advanced Call (calls,
+// conferences, disposition codes, Do Not Disturb), Do Not Disturb (DoNotDisturbEvent), Call Center Agent
+// (AgentStateEvent on a change of the agent's state or unavailable code, ACDAgentJoinUpdateEvent on a join or leave)
+// and Call Center Monitoring (the queue statistics).
 // Usage: dotnet run --project stubs/XsiServer -- [--urls http://localhost:5080] [--data users.xml] [--token-path /oauth/token]
 //        [--channel-expires 3600]  the longest a channel may live (seconds): longer requests are cut to it
 //        [--page-size 1000]  the most directory entries one reply carries: larger pages are cut to it

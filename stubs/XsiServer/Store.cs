@@ -211,7 +211,8 @@ public sealed class Store
     /// the active codes of the agent's group), joins (call center id, available: join or leave), outgoing calls as a
     /// call center and the DNIS (call center id, DNIS name) they show. Everything is checked before anything changes;
     /// returns null or why it is refused. A change of state or joins sends each of the agent's call centers its
-    /// queue statistics.
+    /// queue statistics; a change of state or unavailable code sends the agent's "Call Center Agent" subscribers an
+    /// AgentStateEvent, and each join or leave an ACDAgentJoinUpdateEvent (joined only when joined).
     /// </summary>
     public string AgentRequest(User agent, string state, string code, List<(string Id, bool Available)> joins, bool? asCallCenter,
         (string CallCenter, string Name)? dnis)
@@ -235,6 +236,8 @@ public sealed class Store
 
         var changed = state != null && (state != agent.AcdState || code != agent.UnavailableCode) ||
                       joins.Any(j => agent.Joined.Contains(j.Id) != j.Available);
+        var before = (agent.AcdState, agent.UnavailableCode);
+        var joinsChanged = joins.Where(j => agent.Joined.Contains(j.Id) != j.Available).ToList();
         if (state != null) (agent.AcdState, agent.UnavailableCode) = (state, state == "Unavailable" ? code : null);
         else if (code != null) agent.UnavailableCode = code;
         foreach (var (id, available) in joins)
@@ -246,6 +249,18 @@ public sealed class Store
         if (dnis is { } set) agent.OutgoingDnis = (Center(set.CallCenter).Id, set.Name);
         else if (asCallCenter == false) agent.OutgoingDnis = null;
         if (changed) centers.ForEach(PublishQueueStatus);
+        if ((agent.AcdState, agent.UnavailableCode) != before)
+        {
+            Publish(agent.Id, "Call Center Agent", EventData("AgentStateEvent", new XElement(Xsi + "agentStateInfo",
+                new XElement(Xsi + "state", agent.AcdState), agent.UnavailableCode != null ? new XElement(Xsi + "unavailableCode", agent.UnavailableCode) : null)));
+        }
+
+        foreach (var (id, available) in joinsChanged)
+        {
+            Publish(agent.Id, "Call Center Agent", EventData("ACDAgentJoinUpdateEvent", new XElement(Xsi + "ccAgentJoinUpdateData",
+                new XElement(Xsi + "joinInfo", new XElement(Xsi + "acdUserId", Center(id).Id), available ? new XElement(Xsi + "joined") : null))));
+        }
+
         return null;
     }
 

@@ -131,7 +131,7 @@ namespace Device.Xsi.Tests
 
             await Peers.UnmonitorPeer(bob);
             Assert.True(watched.Info.GetAs(dg.gd.U(), out HookState after) && after == HookState.Idle);
-            Assert.Single(await _alice.Subscriptions());
+            Assert.Equal(ProbedHttpXsiDevice.OwnPackages, await _alice.Packages());
             await As("bob", async c => { await c.Hangup(call.callId); return true; });
         }
 
@@ -185,7 +185,7 @@ namespace Device.Xsi.Tests
 
             await ProbedHttpXsiDevice.Until(() => latest != null && latest.GetAs(BundleKeys.NumCallsInQueue, out int n) && n == 1);
             await Agent.Unmonitor(sales);
-            Assert.Single(await _alice.Subscriptions());
+            Assert.Equal(ProbedHttpXsiDevice.OwnPackages, await _alice.Packages());
             await As("bob", async c => { await c.Hangup(queued.callId); return true; });
         }
 
@@ -217,6 +217,17 @@ namespace Device.Xsi.Tests
 
             await Agent.ChangeState(new AgentStatePair(AgentState.Available, null));
             Assert.Equal("Available", Field(await AgentOnServer(), "agentACDState"));
+        }
+
+        [Fact]
+        public async Task TheAgentStateFollowsAChangeWithoutSigningInAgain()
+        {
+            await Agent.ChangeState(new AgentStatePair(AgentState.Unavailable, "1002"));
+            await ProbedHttpXsiDevice.Until(() => Agent.AgentState.AgentState == AgentState.Unavailable);
+            Assert.Equal("1002", Agent.AgentState.BreakReasonId);
+
+            await Agent.ChangeState(new AgentStatePair(AgentState.Available, null));
+            await ProbedHttpXsiDevice.Until(() => Agent.AgentState.AgentState == AgentState.Available);
         }
 
         [Fact]

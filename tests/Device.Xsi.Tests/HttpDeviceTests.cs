@@ -14,8 +14,22 @@ namespace Device.Xsi.Tests
     /// <summary>The device as the host loads it, with a look at its subscriptions.</summary>
     public class ProbedHttpXsiDevice : HttpXsiDevice
     {
+        /// <summary>The packages the device subscribes its own user to, in enum order.</summary>
+        public static readonly EventPackage[] OwnPackages = { EventPackage.AdvancedCallInformation, EventPackage.CallCenterAgent, EventPackage.CallForwardingAlways, EventPackage.DoNotDisturb, EventPackage.VoiceMailMessageSummary };
+
+        /// <summary>The host enables call centers before it makes any device, so every device requires the agent package.</summary>
+        static ProbedHttpXsiDevice()
+        {
+            UcEnvironment.IsCallCenterEnabled = true;
+        }
+
         public Task<XsiSubscriptionManager.SubscriptionItem[]> Subscriptions() =>
             SubscriptionManager.ReaderLockForResult(m => Task.FromResult(m.GetItems()));
+
+        public async Task<EventPackage[]> Packages() => (await Subscriptions()).Select(s => s.EventPackage).OrderBy(p => p).ToArray();
+
+        public async Task<XsiSubscriptionManager.SubscriptionItem> OwnCalls() =>
+            (await Subscriptions()).Single(s => s.IsSelf && s.EventPackage == EventPackage.AdvancedCallInformation);
 
         /// <summary>Makes every subscription old enough to renew, then runs the renewal.</summary>
         public async Task RenewAged()
@@ -30,7 +44,7 @@ namespace Device.Xsi.Tests
         /// <summary>Hands the device an event on its own subscription, as its channel does.</summary>
         public async Task Receive(string eventDataXml)
         {
-            var own = (await Subscriptions()).Single(s => s.IsSelf).SubscriptionId;
+            var own = (await OwnCalls()).SubscriptionId;
             var e = (SubscriptionEvent)new System.Xml.Serialization.XmlSerializer(typeof(BaseEvent)).Deserialize(new System.IO.StringReader(
                 "<Event xmlns='http://schema.broadsoft.com/xsi' xmlns:i='http://www.w3.org/2001/XMLSchema-instance' i:type='SubscriptionEvent'>" +
                 $"<subscriptionId>{own}</subscriptionId>{eventDataXml}</Event>"));
@@ -42,7 +56,7 @@ namespace Device.Xsi.Tests
             var device = new ProbedHttpXsiDevice();
             await device.Load(new DeviceLoadInfo { Host = server.Url, Username = user, Password = password, InternalTel = "101", OwnerName = "Alice Archer" });
             await Until(() => device.IsReady || device.TerminationReason != null);
-            await Until(async () => (await device.Subscriptions()).Any());
+            await Until(async () => (await device.Subscriptions()).Length == OwnPackages.Length);
             return device;
         }
 
@@ -85,9 +99,8 @@ namespace Device.Xsi.Tests
             Assert.Equal(HookState.Registered, device.TelephonyFeature().HookState);
             Assert.Equal("101", device.OwnerContactInt.Number);
             Assert.Equal(nameof(DirectoryMode.Enterprise), ((PeerFeature<HttpXsiDevice>)device.GetFeature(FeatureType.Peers)).PeerCacheKey);
-            var own = Assert.Single(await device.Subscriptions());
-            Assert.True(own.IsSelf);
-            Assert.Equal(EventPackage.AdvancedCallInformation, own.EventPackage);
+            Assert.All(await device.Subscriptions(), s => Assert.True(s.IsSelf));
+            Assert.Equal(ProbedHttpXsiDevice.OwnPackages, await device.Packages());
             await device.Unload();
         }
 
@@ -95,7 +108,7 @@ namespace Device.Xsi.Tests
         public async Task SignOutClearsTheSubscriptionsOnTheServer()
         {
             var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
-            var subscription = Assert.Single(await device.Subscriptions());
+            var subscription = await device.OwnCalls();
 
             await device.Unload();
 
@@ -122,13 +135,13 @@ namespace Device.Xsi.Tests
         public async Task RenewalKeepsTheSubscriptionAndRestartsItsAge()
         {
             var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
-            var before = Assert.Single(await device.Subscriptions());
+            var before = (await device.Subscriptions()).Select(s => s.SubscriptionId).OrderBy(i => i);
 
             await device.RenewAged();
 
-            var after = Assert.Single(await device.Subscriptions());
-            Assert.Equal(before.SubscriptionId, after.SubscriptionId);
-            Assert.True(after.SecondsSinceCreated < 60);
+            var after = await device.Subscriptions();
+            Assert.Equal(before, after.Select(s => s.SubscriptionId).OrderBy(i => i));
+            Assert.All(after, s => Assert.True(s.SecondsSinceCreated < 60));
             await device.Unload();
         }
 
@@ -136,14 +149,13 @@ namespace Device.Xsi.Tests
         public async Task ASubscriptionTheServerNoLongerKnowsIsMadeAgain()
         {
             var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
-            var before = Assert.Single(await device.Subscriptions());
+            var before = await device.OwnCalls();
             await Events(c => c.RequestAsync(HttpMethod.Delete, c.Events, "subscription/" + before.SubscriptionId));
 
             await device.RenewAged();
 
-            var after = Assert.Single(await device.Subscriptions());
-            Assert.NotEqual(before.SubscriptionId, after.SubscriptionId);
-            Assert.Equal(EventPackage.AdvancedCallInformation, after.EventPackage);
+            Assert.NotEqual(before.SubscriptionId, (await device.OwnCalls()).SubscriptionId);
+            Assert.Equal(ProbedHttpXsiDevice.OwnPackages, await device.Packages());
             await device.Unload();
         }
     }
@@ -161,7 +173,7 @@ namespace Device.Xsi.Tests
         public async Task AnEndedChannelIsOpenedAgainByTheNextPass()
         {
             var device = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
-            var first = Assert.Single(await device.Subscriptions()).SubscriptionId;
+            var first = (await device.OwnCalls()).SubscriptionId;
 
             await ProbedHttpXsiDevice.Until(async () => device.IsReady && (await device.Subscriptions()).Any(s => s.SubscriptionId != first));
 

@@ -234,10 +234,9 @@ public sealed class Store
             return $"Unknown DNIS {d.Name} of call center {d.CallCenter}";
         }
 
-        var changed = state != null && (state != agent.AcdState || code != agent.UnavailableCode) ||
-                      joins.Any(j => agent.Joined.Contains(j.Id) != j.Available);
-        var before = (agent.AcdState, agent.UnavailableCode);
         var joinsChanged = joins.Where(j => agent.Joined.Contains(j.Id) != j.Available).ToList();
+        var changed = state != null && (state != agent.AcdState || code != agent.UnavailableCode) || joinsChanged.Count > 0;
+        var before = (agent.AcdState, agent.UnavailableCode);
         if (state != null) (agent.AcdState, agent.UnavailableCode) = (state, state == "Unavailable" ? code : null);
         else if (code != null) agent.UnavailableCode = code;
         foreach (var (id, available) in joins)

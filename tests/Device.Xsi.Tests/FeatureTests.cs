@@ -60,7 +60,6 @@ namespace Device.Xsi.Tests
 
         public async Task InitializeAsync()
         {
-            UcEnvironment.IsCallCenterEnabled = true;
             _alice = await ProbedHttpXsiDevice.SignIn(_server, "alice", "alice-pass-1");
         }
 

@@ -461,7 +461,7 @@ namespace Device.Xsi
             {
                 Logger.Exception(e, GetType().Name, Language.XsiLoad, 687);
 
-                await client.Disconnect();
+                await TaskUtils.WaitSilent(() => client.Disconnect(), null);
 
                 throw;
             }

@@ -354,9 +354,10 @@ namespace Device.Xsi
                 var newState = new XsiState(xsiClient, channel, info);
                 newState.Profile = profile;
                 this.ReadyState(true, HookState.Registered);
-                // The old state is disposed only after the new one is fully built, so a failed
+                // The old state is stopped only after the new one is fully built, so a failed
                 // sign-in leaves the previous state in the container.
-                state?.Dispose();
+                if (state != null)
+                    await state.Stop();
                 return new Tuple<bool, XsiState>(true, newState);
             }, null);
         }

@@ -316,10 +316,11 @@ namespace Device.Xsi
             }
 
             // When device endpoints were skipped, or that failure was swallowed, dialingEndpoints
-            // is still null, so this Add would throw.
+            // is still null, so the endpoint goes into a new dictionary.
             if (Branding.Xsi.AllDevicesEndpoint.Value)
             {
                 var tupleDevice = DialingEndpointInfo.XsiNoneSet(Branding.Xsi.RingAllDevices.Value);
+                dialingEndpoints = dialingEndpoints ?? new Dictionary<string, DialingEndpointInfo>();
                 dialingEndpoints.Add(tupleDevice.Id, tupleDevice);
             }
 

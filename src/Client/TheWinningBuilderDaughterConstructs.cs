@@ -1730,7 +1730,7 @@ namespace Device.Xsi.Client
 
         private string serviceUserIDField;
 
-        private UserDetailInfo[][] agentListField;
+        private UserDetailInfo[] agentListField;
 
         [System.Xml.Serialization.XmlElementAttribute(DataType = "token")]
         public string serviceUserID
@@ -1746,7 +1746,7 @@ namespace Device.Xsi.Client
         }
 
         [System.Xml.Serialization.XmlArrayItemAttribute("userDetails", typeof(UserDetailInfo), IsNullable = false)]
-        public UserDetailInfo[][] agentList
+        public UserDetailInfo[] agentList
         {
             get
             {

@@ -51,7 +51,7 @@ namespace Device
                         // Descriptions and the per-location options come from the separate fetches
                         // below.
                         var xsi =
-                            (BroadWorksAnywhereInfo)await @operator.Get("exsi.user.services.UserServices()/", typeof(BroadWorksAnywhereInfo));
+                            (BroadWorksAnywhereInfo)await @operator.Get("exsi.user.services.UserServices()/broadWorksAnywhere", typeof(BroadWorksAnywhereInfo));
                         // Each listed location is fetched with its own request, all at once, and
                         // the results keep the order of the summary list. A null location list
                         // gives an empty sequence, so the profile then has no locations.
@@ -93,7 +93,7 @@ namespace Device
                         };
                         // The two alert flags are written before any location change is sent, so a
                         // failing location request does not undo or block the flag update.
-                        await @operator.Put("exsi.user.services.UserServices()/", xsi);
+                        await @operator.Put("exsi.user.services.UserServices()/broadWorksAnywhere", xsi);
 
                         var added = new List<BroadWorksAnywhereLocation>();
                         var removed = new List<BroadWorksAnywhereLocation>();

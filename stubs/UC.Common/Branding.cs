@@ -23,6 +23,8 @@ namespace UC.Common.Branding
         public string GetString(string key) => _values.TryGetValue(key, out var value) ? value : null;
 
         public string TryGetStringOrDefault(string key, string defaultValue) => GetString(key) ?? defaultValue;
+
+        public void SetString(string key, string value) => _values[key] = value;
     }
 
     public static class Branding

@@ -47,13 +47,29 @@ namespace Device.Xsi.Tests
         }
     }
 
+    /// <summary>alice's BroadWorks Anywhere summary and location under the paths the settings feature asks for.</summary>
+    public class FeatureServerFixture : XsiServerFixture
+    {
+        const string Anywhere = "exsi.user.services.UserServices()/broadWorksAnywhere";
+
+        protected override void Edit(XDocument data)
+        {
+            XNamespace xsi = "http://schema.broadsoft.com/xsi";
+            var anywhere = User(data, "alice").Elements("service").Single(s => (string)s.Attribute("name") == "BroadWorks Anywhere");
+            anywhere.SetAttributeValue("path", Anywhere);
+            anywhere.AddAfterSelf(new XElement("service", new XAttribute("name", "Anywhere location"), new XAttribute("path", Anywhere + "/locations/2025550188"),
+                new XAttribute("assigned", "false"), new XElement(xsi + "BroadWorksAnywhereLocation", new XElement(xsi + "phoneNumber", "2025550188"),
+                    new XElement(xsi + "description", "Alice mobile"), new XElement(xsi + "active", "true"))));
+        }
+    }
+
     /// <summary>The peers, call history, agent and settings features of a signed-in device.</summary>
-    public class FeatureTests : IClassFixture<XsiServerFixture>, IAsyncLifetime
+    public class FeatureTests : IClassFixture<FeatureServerFixture>, IAsyncLifetime
     {
         readonly XsiServerFixture _server;
         ProbedHttpXsiDevice _alice;
 
-        public FeatureTests(XsiServerFixture server)
+        public FeatureTests(FeatureServerFixture server)
         {
             _server = server;
         }
@@ -250,13 +266,13 @@ namespace Device.Xsi.Tests
             var all = await Settings.FetchSettings();
             Assert.Contains(all, s => s is CallForwardingAlwaysProfileSetting);
             Assert.Contains(all, s => s is DoNotDisturbProfileSetting);
-            Assert.Equal(9, all.Length);
+            Assert.Equal(10, all.Length);
 
             Branding.Xsi.ExcludeCallSettingsStringArray.Value = new[] { "donotdisturbprofile", "RemoteOfficeProfileSetting" };
             try
             {
                 var left = await Settings.FetchSettings();
-                Assert.Equal(7, left.Length);
+                Assert.Equal(8, left.Length);
                 Assert.DoesNotContain(left, s => s is DoNotDisturbProfileSetting || s is RemoteOfficeProfileSetting);
             }
             finally
@@ -291,6 +307,12 @@ namespace Device.Xsi.Tests
             var location = Assert.Single(rings.SimultaneousRingLocations);
             Assert.Equal("5550166", location.Destination);
             Assert.True(location.AnswerConfirmationRequired);
+
+            var anywhere = (BroadworksAnywhereProfileSetting)await Settings.FetchSetting(typeof(BroadworksAnywhereProfileSetting));
+            Assert.Equal("Alice mobile", Assert.Single(anywhere.Locations).Description);
+            anywhere.AlertAllLocationsForClickToDialCalls = true;
+            await Settings.UpdateSetting(anywhere);
+            Assert.True(((BroadworksAnywhereProfileSetting)await Settings.FetchSetting(typeof(BroadworksAnywhereProfileSetting))).AlertAllLocationsForClickToDialCalls);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using Device.Xsi.Client;
 using Device.Xsi.Client.Http;
@@ -180,5 +183,79 @@ namespace Device.Xsi.Tests
             Assert.Equal(HookState.Registered, device.TelephonyFeature().HookState);
             await device.Unload();
         }
+    }
+
+    /// <summary>The event channel against a server that writes the channel stream in the given pieces, 300 ms apart, then ends it.</summary>
+    public sealed class EventChannelTests : IDisposable
+    {
+        readonly HttpListener _listener = new HttpListener();
+        byte[][] _stream = new byte[0][];
+
+        public EventChannelTests()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            Port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            _listener.Prefixes.Add($"http://localhost:{Port}/");
+            _listener.Start();
+            _ = Task.Run(async () =>
+            {
+                while (_listener.IsListening)
+                {
+                    var ctx = await _listener.GetContextAsync();
+                    if (ctx.Request.HttpMethod == "POST" && ctx.Request.Url.AbsolutePath.EndsWith("/channel"))
+                    {
+                        ctx.Response.SendChunked = true;
+                        foreach (var piece in _stream)
+                        {
+                            await ctx.Response.OutputStream.WriteAsync(piece);
+                            await ctx.Response.OutputStream.FlushAsync();
+                            await Task.Delay(300);
+                        }
+                    }
+                    ctx.Response.Close();
+                }
+            });
+        }
+
+        int Port { get; }
+
+        async Task<XsiHttpChannel> Channel() =>
+            (await XsiHttpClient.Create($"http://localhost:{Port}/com.broadsoft.xsi-actions", null, c => Task.FromResult(c), "alice", "x", null, null)).Item2.CreateChannel();
+
+        [Fact]
+        public async Task AStreamClosedBeforeTheChannelOpensFaultsIt()
+        {
+            var channel = await Channel();
+
+            var opening = channel.Initialize(TimeSpan.FromSeconds(15));
+            await Task.WhenAny(opening, Task.Delay(5000));
+
+            Assert.True(opening.IsFaulted);
+            Assert.Equal(XsiHttpChannel.ChannelState.Faulted, channel.State);
+        }
+
+        [Fact]
+        public async Task ACharacterSplitAcrossReadsIsKeptAndTheEndedStreamFaultsTheChannel()
+        {
+            var doc = Encoding.UTF8.GetBytes("<Channel xmlns='http://schema.broadsoft.com/xsi'><channelId>ch1</channelId></Channel>" +
+                "<xsi:Event xmlns:xsi='http://schema.broadsoft.com/xsi' xmlns:xsi1='http://www.w3.org/2001/XMLSchema-instance' xsi1:type='xsi:SubscriptionEvent'>" +
+                "<xsi:eventID>e1</xsi:eventID><xsi:subscriptionId>s1</xsi:subscriptionId><xsi:eventData xsi1:type='xsi:CallReceivedEvent'>" +
+                "<xsi:call><xsi:callId>c1</xsi:callId><xsi:remoteParty><xsi:name>Zoë</xsi:name></xsi:remoteParty></xsi:call></xsi:eventData></xsi:Event>");
+            var cut = Array.IndexOf(doc, (byte)0xC3) + 1;
+            _stream = new[] { doc[..cut], doc[cut..] };
+            var channel = await Channel();
+            SubscriptionEvent received = null;
+            channel.OnSubscription = e => received = e;
+
+            await channel.Initialize(TimeSpan.FromSeconds(15));
+            await ProbedHttpXsiDevice.Until(() => received != null && channel.State == XsiHttpChannel.ChannelState.Faulted);
+
+            Assert.Equal("Zoë", ((CallReceivedEvent)received.eventData).call.remoteParty.name);
+            await channel.Stop();
+        }
+
+        public void Dispose() => _listener.Close();
     }
 }

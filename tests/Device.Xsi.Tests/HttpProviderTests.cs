@@ -84,6 +84,23 @@ namespace Device.Xsi.Tests
         }
 
         [Fact]
+        public async Task WithoutDeviceEndpointsTheAllDevicesEndpointStandsAlone()
+        {
+            Branding.Current.SetString(dg.gd.Ct(), bool.TrueString);
+            Branding.Xsi.AllDevicesEndpoint.Value = true;
+            try
+            {
+                var user = (await new HttpXsiProvider().GetDeviceProfiles(Alice())).First();
+                Assert.Equal(DialingEndpointInfo.NoneSetId, Assert.Single(user.DialingEndpoints).Id);
+            }
+            finally
+            {
+                Branding.Current.SetString(dg.gd.Ct(), null);
+                Branding.Xsi.AllDevicesEndpoint.Value = false;
+            }
+        }
+
+        [Fact]
         public async Task ChangePasswordMakesTheNewPasswordTheOneThatSignsIn()
         {
             var bob = new LoginCredentials { Server = _server.Url, Username = "bob", Password = "bob-pass-1" };
@@ -122,10 +139,11 @@ namespace Device.Xsi.Tests
 
         [Theory]
         [InlineData("http://localhost/com.broadsoft.xsi-actions", "com.broadsoft.xsi-actions", "com.broadsoft.xsi-events")]
-        [InlineData("http://localhost", "com.broadsoft/xsi-actions/v2.0", "com.broadsoft/xsi-events/v2.0")]
-        public async Task EventsPathIsTheActionsPathWithEventForAction(string url, string actions, string events)
+        [InlineData("http://localhost", "com.broadsoft/xsi-actions", "com.broadsoft/xsi-events")]
+        [InlineData("http://localhost", "com.broadsoft/xsi-actions", "com.broadsoft/xsi-events", "http://localhost")]
+        public async Task EventsPathIsTheActionsPathWithEventForAction(string url, string actions, string events, string eventUrl = null)
         {
-            var client = (await XsiHttpClient.Create(url, null, c => Task.FromResult(c), "alice", "x", null, null)).Item1;
+            var client = (await XsiHttpClient.Create(url, eventUrl, c => Task.FromResult(c), "alice", "x", null, null)).Item1;
 
             Assert.Equal(actions, client.Actions);
             Assert.Equal(events, client.Events);

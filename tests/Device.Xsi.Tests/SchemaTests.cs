@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using Device.Xsi.Client;
 using Xunit;
@@ -49,6 +50,16 @@ namespace Device.Xsi.Tests
             Assert.True(services.IsCallCenterEnabled);
 
             Assert.False(Read<Services>("<Services xmlns='http://schema.broadsoft.com/xsi'><service><name>Remote Office</name></service></Services>").IsCallCenterEnabled);
+        }
+
+        [Fact]
+        public void CallCenterAgentsReadTheirAgentList()
+        {
+            var agents = Read<CallCenterAgents>(
+                "<CallCenterAgents xmlns='http://schema.broadsoft.com/xsi'><callCenter><serviceUserID>sales-cc</serviceUserID>" +
+                "<agentList><userDetails><userId>alice</userId></userDetails><userDetails><userId>bob</userId></userDetails></agentList></callCenter></CallCenterAgents>");
+
+            Assert.Equal(new[] { "alice", "bob" }, agents.callCenter.Single().agentList.Select(a => a.userId));
         }
     }
 }

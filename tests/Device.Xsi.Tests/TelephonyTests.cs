@@ -172,7 +172,8 @@ namespace Device.Xsi.Tests
         {
             var (alice, _) = await Connected();
 
-            await Phone(_alice).SendDigits(alice, "123");
+            await Phone(_alice).SendDigits(alice, "12#");
+            Assert.True(_server.Printed("sendDTMF?dtmfDigits=12%23"));
             await Phone(_alice).RecordSuspend(alice);
             await Phone(_alice).RecordResume(alice);
             await Phone(_alice).SetPreferredEndpoint(Line);

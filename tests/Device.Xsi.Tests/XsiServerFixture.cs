@@ -26,6 +26,9 @@ namespace Device.Xsi.Tests
         /// <summary>The server URL a host gives the plug-in.</summary>
         public string Url => $"http://localhost:{_server.Port}/com.broadsoft.xsi-actions";
 
+        /// <summary>Whether the server logs a line containing <paramref name="text"/>, such as a request with its query, within 30 s.</summary>
+        public bool Printed(string text) => _server.Printed(text);
+
         /// <summary>More options for the server's command line.</summary>
         protected virtual string Arguments => string.Empty;
 

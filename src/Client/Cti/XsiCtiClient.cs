@@ -198,7 +198,7 @@ namespace Device.Xsi.Client.Cti
 					if (resolveIp)
 					{
 						Heijden.DNS.Response response2 = await resolver.Query(item, Heijden.DNS.QType.A, Heijden.DNS.QClass.IN);
-						if (StringExtensions.IsNullOrEmpty(response.Error) && response2.RecordsA.Any())
+						if (StringExtensions.IsNullOrEmpty(response2.Error) && response2.RecordsA.Any())
 						{
 							list.AddRange(from n in response2.RecordsA
 							select n.Address.ToString());

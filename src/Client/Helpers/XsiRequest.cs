@@ -230,9 +230,9 @@ namespace Device.Xsi.Client.Helpers
         internal static TransmitDTMFRequest TransmitDTMF(string baseUri, string userId, string callId, string digits)
         {
             var result = new TransmitDTMFRequest();
-            // The digits are placed in the path as one segment, for example "123#" gives
-            // ".../transmitDTMF/digits/123#".
-            result.uri = $"/{baseUri}/user/{userId}/calls/{callId}/transmitDTMF/digits/{digits}";
+            // The digits are placed in the path as one escaped segment, for example "123#" gives
+            // ".../transmitDTMF/digits/123%23".
+            result.uri = $"/{baseUri}/user/{userId}/calls/{callId}/transmitDTMF/digits/{System.Uri.EscapeDataString(digits)}";
 
             result.method = UriPayload.Methods.Put;
             result.@params = UriPayload.Params.Json;
@@ -671,10 +671,10 @@ namespace Device.Xsi.Client.Helpers
         internal static RequestPayload GetAvailableAudioDevices(string baseUri, string userId, string deviceType, int page = 0, int pageSize = 1000, Dictionary<string, string> filter = null)
         {
             // page is zero based but the server's start is one based. For example, page 2 with
-            // pageSize 1000 gives "start=3&count=1000".
+            // pageSize 1000 gives "start=2001&count=1000".
             var queries = new List<string>
             {
-                $"start={page + 1}", // comment from 3.4.10: startParameter can't be 0 the XSI Server defaults to 1
+                $"start={page * pageSize + 1}", // comment from 3.4.10: startParameter can't be 0 the XSI Server defaults to 1
                 $"count={pageSize}"
             };
 

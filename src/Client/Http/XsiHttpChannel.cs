@@ -162,6 +162,8 @@ namespace Device.Xsi.Client.Http
                 try
                 {
                     var buffer = new byte[XsiHttpChannel.BufferSize];
+                    var decoder = Encoding.UTF8.GetDecoder();
+                    var chars = new char[Encoding.UTF8.GetMaxCharCount(XsiHttpChannel.BufferSize)];
                     var completion = cancelToken.WhenCanceled();
                     var stream = await _connection.Content.ReadAsStreamAsync();
                     while (true)
@@ -176,13 +178,13 @@ namespace Device.Xsi.Client.Http
                             if (task == completion)
                                 return;
                             int read = readingTask.Result;
-                            // A zero-byte read means the server closed the stream. The loop then
-                            // ends normally without setting Faulted, so the state stays as it was.
+                            // A zero-byte read means the server closed the stream. This faults the
+                            // channel like any other read error.
                             if (read == 0)
-                                break;
-                            // Each chunk is decoded on its own. A multi-byte UTF-8 character split
-                            // across two 4096-byte reads is decoded as replacement characters.
-                            var text = Encoding.UTF8.GetString(buffer, 0, read);
+                                throw new Exception("Channel closed by the server");
+                            // The decoder keeps the first bytes of a multi-byte UTF-8 character
+                            // split across two reads until the rest arrives.
+                            var text = new string(chars, 0, decoder.GetChars(buffer, 0, read, chars, 0));
                             var receivedMessage = await _connection.Print(false);
                             _xsi.OnResponseReceived(new HttpDataEventArgs($"{receivedMessage}{Environment.NewLine}{text}"));
                             if (!OnData(text))

@@ -63,7 +63,7 @@ namespace Device.Xsi.Client.Http
             // A URL with no path falls back to the default actions path.
             if (string.IsNullOrEmpty(Actions))
             {
-                Actions = "com.broadsoft/xsi-actions/v2.0";
+                Actions = "com.broadsoft/xsi-actions";
             }
 
             if (eventUrl.IsNullOrEmpty())
@@ -81,9 +81,8 @@ namespace Device.Xsi.Client.Http
                 Events = eventUri.AbsolutePath.StripPrefix("/", StringComparison.OrdinalIgnoreCase);
                 if (string.IsNullOrEmpty(Events))
                 {
-                    // When a custom events URL has no path, the default falls back to the actions
-                    // path, not to an events path.
-                    Events = "com.broadsoft/xsi-actions/v2.0";
+                    // When a custom events URL has no path, the default events path is used.
+                    Events = "com.broadsoft/xsi-events";
                 }
 
                 IsCustomEventsUrl = true;
@@ -266,7 +265,7 @@ namespace Device.Xsi.Client.Http
         public Task TransmitDtmf(string callId, string dtmf)
         {
             return RequestAsync(HttpMethod.Put, Actions,
-                "v2.0/user/" + Username + "/calls/" + callId + "/sendDTMF?dtmfDigits=" + dtmf);
+                "v2.0/user/" + Username + "/calls/" + callId + "/sendDTMF?dtmfDigits=" + HttpUtility.UrlEncode(dtmf));
         }
 
         public Task Hangup(string callId)
@@ -505,6 +504,7 @@ namespace Device.Xsi.Client.Http
                     // The redirect is reported using the events endpoint address, so Create can
                     // rebuild against the new host.
                     var redirectUri = new Uri(response.Headers.Location.GetLeftPart());
+                    response.Dispose();
                     throw new RedirectException(endpoint.Item1.ToString(), redirectUri.ToString());
                 }
                 else
@@ -512,6 +512,7 @@ namespace Device.Xsi.Client.Http
                     content = await response.Content.ReadAsStringAsync();
                     var printedResponse = await response.Print();
                     Response?.Invoke(this, new HttpDataEventArgs(printedResponse + Environment.NewLine + content));
+                    response.Dispose();
                     throw new HttpResponseException(response.StatusCode, content);
                 }
             }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Device.Xsi.Client;
@@ -193,10 +192,7 @@ namespace Device.Xsi.Tests
 
         public EventChannelTests()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            Port = StandInProcess.FreePort();
             _listener.Prefixes.Add($"http://localhost:{Port}/");
             _listener.Start();
             _ = Task.Run(async () =>
@@ -230,10 +226,9 @@ namespace Device.Xsi.Tests
             var channel = await Channel();
 
             var opening = channel.Initialize(TimeSpan.FromSeconds(15));
-            await Task.WhenAny(opening, Task.Delay(5000));
 
-            Assert.True(opening.IsFaulted);
-            Assert.Equal(XsiHttpChannel.ChannelState.Faulted, channel.State);
+            // The read loop fails Initialize just before it marks the channel Faulted.
+            await ProbedHttpXsiDevice.Until(() => opening.IsFaulted && channel.State == XsiHttpChannel.ChannelState.Faulted);
         }
 
         [Fact]

@@ -19,10 +19,7 @@ namespace Device.Xsi.Tests
         /// <summary>Starts stubs/{name} with the arguments made for the port, and waits until it prints <paramref name="started"/>.</summary>
         public StandInProcess(string name, Func<int, string> arguments, string started)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            Port = FreePort();
 
             var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
             var dll = Path.Combine(Root, "stubs", name, "bin", configuration, "net10.0", name + ".dll");
@@ -44,6 +41,16 @@ namespace Device.Xsi.Tests
         }
 
         public int Port { get; }
+
+        /// <summary>A loopback port that nothing listens on now.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
 
         /// <summary>Waits up to 30 s for the server to print a line containing <paramref name="text"/>.</summary>
         public bool Printed(string text) => SpinWait.SpinUntil(() => _output.Any(line => line.Contains(text)), TimeSpan.FromSeconds(30));

@@ -67,7 +67,7 @@ namespace Device.Xsi
                 // With no active state the request reports false instead of throwing.
                 if (state?.Xsi == null)
                     return false;
-                await state.Xsi.СallCenterRequest(cc);
+                await state.Xsi.CallCenterRequest(cc);
                 return true;
             }, (state, ex) => ExceptionProcedure(state, ex), false);
         }

@@ -359,7 +359,7 @@ namespace Device.Xsi.Client.Http
                 "v2.0/user/" + Username + "/acd/assistance");
         }
 
-        public Task СallCenterRequest(CallCenter payload)
+        public Task CallCenterRequest(CallCenter payload)
         {
             var xml = payload.SerializeToXml();
             return RequestAsync(HttpMethod.Put, Actions,

@@ -143,9 +143,9 @@ namespace Device.Xsi
         /// </summary>
         private async Task<XsiCtiConnection> HandleOverridableException(XsiCtiConnection conn, Exception exception)
         {
-            var nth = exception.FindException<HttpResponseException>();
+            var responseException = exception.FindException<HttpResponseException>();
             var authoritive = exception.FindException<AuthoritiveFailureException>();
-            if ((nth != null && nth.StatusCode == HttpStatusCode.Unauthorized) || (authoritive != null && authoritive.Failure == AuthoritiveFailureException.FailureType.NotRecognized))
+            if ((responseException != null && responseException.StatusCode == HttpStatusCode.Unauthorized) || (authoritive != null && authoritive.Failure == AuthoritiveFailureException.FailureType.NotRecognized))
             {
                 gone = true;
                 ErasePassword();
@@ -203,7 +203,7 @@ namespace Device.Xsi
                     // Initial subscriptions ask for a 3600 s lifetime; renewals in
                     // UpdateSubscription ask for 660 s.
                     var newSubscription = await conn.Channel().AddSubscription(
-                        conn.Props().FixUserId(hostId), ep, CancellationToken.None, 3600, isSelf);
+                        conn.Props().FixUserId(hostId), ep, CancellationToken.None, SubscriptionExpiresIn, isSelf);
                     return new Tuple<bool, Subscription>(true, newSubscription);
                 }
                 catch (BadStatusCodeException)
@@ -494,7 +494,7 @@ namespace Device.Xsi
                     throw new TerminateKeepAliveException(Language.XsiInvalidatePassword);
                 }
 
-                if (await UpdateCommand(prm, state.CancellationToken))
+                if (await ConnectIfNeeded(prm, state.CancellationToken))
                 {
                     state.NextIterationDelayOnException = BreakInterval;
 
@@ -538,7 +538,7 @@ namespace Device.Xsi
         /// Returns true only when this call created the connection. An existing connection is left
         /// untouched and yields false.
         /// </summary>
-        private Task<bool> UpdateCommand(CtiStartupInfo prm, CancellationToken cancellationToken)
+        private Task<bool> ConnectIfNeeded(CtiStartupInfo prm, CancellationToken cancellationToken)
         {
             return ConnectionObject.UpdateObjectForResult(async conn =>
             {
@@ -818,13 +818,13 @@ namespace Device.Xsi
 
                     var parameters = DictionaryUtils.CreateStringDictionaryAndAdd(Language.AppLetter3, conn.Props().FixUserId(userId));
 
-                    IXsiGroup p1;
+                    IXsiGroup group;
                     if (d == DirectoryMode.Enterprise)
-                        p1 = await conn.Client().GetEnterpriseDirectories(CancellationToken.None, 0, 1, parameters);
+                        group = await conn.Client().GetEnterpriseDirectories(CancellationToken.None, 0, 1, parameters);
                     else
-                        p1 = await conn.Client().GetGroupDirectories(CancellationToken.None, 0, 1, parameters);
+                        group = await conn.Client().GetGroupDirectories(CancellationToken.None, 0, 1, parameters);
 
-                    return p1.Users.First();
+                    return group.Users.First();
                 }, Device.HandleOverridableException);
             }
 

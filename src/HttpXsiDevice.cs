@@ -55,8 +55,7 @@ namespace Device.Xsi
             return await this.stateContainer.UpdateObjectForResultOnException(async state =>
             {
                 var fixedUserId = state.Info.FixUserId(userId);
-                var result = await state.Xsi.GetCalls(fixedUserId);
-                return result;
+                return await state.Xsi.GetCalls(fixedUserId);
             }, (state, ex) => ExceptionProcedure(state, ex));
         }
 
@@ -83,7 +82,7 @@ namespace Device.Xsi
                     var fixedHostId = state.Info.FixUserId(hostId);
                     // Subscriptions are requested for 3600 seconds; UpdateSubscription renews them
                     // for the same length.
-                    var subscription = await state.Channel.Subscribe(fixedHostId, ep, 3600, isSelf);
+                    var subscription = await state.Channel.Subscribe(fixedHostId, ep, SubscriptionExpiresIn, isSelf);
                     return new Tuple<bool, Client.Subscription>(true, subscription);
                 }
                 catch (Exception e)
@@ -174,12 +173,12 @@ namespace Device.Xsi
                 // A 401 anywhere in the exception chain ends the keep-alive loop for good and
                 // erases the stored password, so retrying with the same credentials is not
                 // attempted.
-                var terminate = e.FindException<HttpResponseException>();
-                if (terminate != null && terminate.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                var responseException = e.FindException<HttpResponseException>();
+                if (responseException != null && responseException.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                 {
                     Logger.Debug($"{this.VerboseDescription()}: Forbidden");
                     this.ErasePassword();
-                    throw new TerminateKeepAliveException(DeviceDisconnectionReason, terminate);
+                    throw new TerminateKeepAliveException(DeviceDisconnectionReason, responseException);
                 }
                 // Backoff after errors: each failed pass adds 30000 ms to the error delay while it
                 // is under 300000 ms. Starting from 15000 ms, the delays go 45000, 75000, ...
@@ -205,7 +204,7 @@ namespace Device.Xsi
 
         protected override async Task<Client.Subscription> UpdateSubscription(XsiSubscriptionManager.SubscriptionItem item)
         {
-            return await this.stateContainer.ReaderLockForResult(state => state.Channel.UpdateSubscription(item.SubscriptionId, item.EventPackage, 3600, true));
+            return await this.stateContainer.ReaderLockForResult(state => state.Channel.UpdateSubscription(item.SubscriptionId, item.EventPackage, SubscriptionExpiresIn, true));
         }
 
         protected override async Task<object> FetchService(string name, Type responseType)
@@ -213,7 +212,7 @@ namespace Device.Xsi
             return await this.stateContainer.UpdateObjectForResultOnException(
                        async state => await state.Xsi.FetchService(name, responseType),
                        (state, ex) => ExceptionProcedure(state, ex)
-                   ) as object;
+                   );
         }
 
         protected override async Task UpdateService(string name, object payload)
@@ -771,13 +770,11 @@ namespace Device.Xsi
                     {
                         case DirectoryMode.Enterprise:
                         {
-                            var res = await state.Xsi.GetEnterpriseDirectories(start, count, DictionaryUtils.CreateStringDictionaryAndAdd(XsiConstants.UserId, userId));
-                            return res;
+                            return await state.Xsi.GetEnterpriseDirectories(start, count, DictionaryUtils.CreateStringDictionaryAndAdd(XsiConstants.UserId, userId));
                         }
                         case DirectoryMode.Group:
                         {
-                            var res = await state.Xsi.GetGroupDirectories(start, count, DictionaryUtils.CreateStringDictionaryAndAdd(XsiConstants.UserId, userId));
-                            return res;
+                            return await state.Xsi.GetGroupDirectories(start, count, DictionaryUtils.CreateStringDictionaryAndAdd(XsiConstants.UserId, userId));
                         }
                         // Only enterprise and group directories can be queried; any other mode
                         // throws.
@@ -800,13 +797,11 @@ namespace Device.Xsi
                     {
                         case DirectoryMode.Enterprise:
                         {
-                            var res = await state.Xsi.GetEnterpriseDirectories(p.Offset, blockCount, p.ToXsiFilter());
-                            return res;
+                            return await state.Xsi.GetEnterpriseDirectories(p.Offset, blockCount, p.ToXsiFilter());
                         }
                         case DirectoryMode.Group:
                         {
-                            var res = await state.Xsi.GetGroupDirectories(p.Offset, blockCount, p.ToXsiFilter());
-                            return res;
+                            return await state.Xsi.GetGroupDirectories(p.Offset, blockCount, p.ToXsiFilter());
                         }
                         default:
                             throw new NotSupportedException(mode.ToString());

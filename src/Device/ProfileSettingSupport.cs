@@ -163,11 +163,11 @@ namespace Device
                         {
                             // The bag is only read after the whole wait has finished, so no
                             // callback adds to it while it is being copied.
-                            throw new AggregateException(exceptions.Cast<Exception>());
+                            throw new AggregateException(exceptions);
                         }
                     }),
                 new Mapping<Client.CallForwardingAlways, CallForwardingAlwaysProfileSetting>(
-                    ClientBeanFramework.GetCallForwardingAlways(),
+                    ServicePaths.GetCallForwardingAlways(),
                     xsi => new CallForwardingAlwaysProfileSetting
                     {
                         Enabled = xsi.active,
@@ -183,7 +183,7 @@ namespace Device
                         forwardToPhoneNumber = profile.Destination.If(string.IsNullOrEmpty, destination => null, destination => new Address { Value = destination })
                     }),
                 new Mapping<Client.CallForwardingNotReachable, CallForwardingNotReachableProfileSetting>(
-                    ClientBeanFramework.GetCallForwardingNotReachable(),
+                    ServicePaths.GetCallForwardingNotReachable(),
                     xsi => new CallForwardingNotReachableProfileSetting
                     {
                         Enabled = xsi.active,
@@ -196,7 +196,7 @@ namespace Device
                         forwardToPhoneNumber = profile.Destination.If(string.IsNullOrEmpty, destination => null, destination => new Address { Value = destination })
                     }),
                 new Mapping<Client.CallForwardingNoAnswer, CallForwardingNoAnswerProfileSetting>(
-                    ClientBeanFramework.GetCallForwardingNoAnswer(),
+                    ServicePaths.GetCallForwardingNoAnswer(),
                     xsi => new CallForwardingNoAnswerProfileSetting
                     {
                         Enabled = xsi.active,
@@ -212,7 +212,7 @@ namespace Device
                         forwardToPhoneNumber = profile.Destination.If(string.IsNullOrEmpty, destination => null, destination => new Address { Value = destination })
                     }),
                 new Mapping<Client.CallForwardingBusy, CallForwardingBusyProfileSetting>(
-                    ClientBeanFramework.GetCallForwardingBusy(),
+                    ServicePaths.GetCallForwardingBusy(),
                     xsi => new CallForwardingBusyProfileSetting
                     {
                         Enabled = xsi.active,
@@ -225,7 +225,7 @@ namespace Device
                         forwardToPhoneNumber = profile.Destination.If(string.IsNullOrEmpty, destination => null, destination => new Address { Value = destination })
                     }),
                 new Mapping<Client.CallingLineIDDeliveryBlocking, CallingLineIdDeliveryBlockingProfileSetting>(
-                    ClientBeanFramework.GetCallingLineIDDeliveryBlocking(),
+                    ServicePaths.GetCallingLineIDDeliveryBlocking(),
                     xsi => new CallingLineIdDeliveryBlockingProfileSetting
                     {
                         Enabled = xsi.active
@@ -236,7 +236,7 @@ namespace Device
                         activeSpecified = true
                     }),
                 new Mapping<Client.RemoteOffice, RemoteOfficeProfileSetting>(
-                    ClientBeanFramework.GetRemoteOffice(),
+                    ServicePaths.GetRemoteOffice(),
                     xsi => new RemoteOfficeProfileSetting
                     {
                         Enabled = xsi.active,
@@ -249,7 +249,7 @@ namespace Device
                         remoteOfficeNumber = profile.RemoteOfficeNumber.If(string.IsNullOrEmpty, destination => null, destination => new Address { Value = destination })
                     }),
                 new Mapping<Client.DoNotDisturb, DoNotDisturbProfileSetting>(
-                    ClientBeanFramework.GetDoNotDisturb(),
+                    ServicePaths.GetDoNotDisturb(),
                     xsi => new DoNotDisturbProfileSetting
                     {
                         Enabled = xsi.active,
@@ -263,7 +263,7 @@ namespace Device
                         ringSplashSpecified = true
                     }),
                 new Mapping<Client.PersonalAssistant, PersonalAssistantProfileSetting>(
-                    ClientBeanFramework.GetPersonalAssistant(),
+                    ServicePaths.GetPersonalAssistant(),
                     xsi => new PersonalAssistantProfileSetting
                     {
                         RingSplash = xsi.ringSplash,
@@ -290,7 +290,7 @@ namespace Device
                         presenceSpecified = true,
                     }),
                 new Mapping<Client.SimultaneousRingPersonal, SimultaneousRingPersonalProfileSetting>(
-                    ClientBeanFramework.GetSimultaneousRingPersonal(),
+                    ServicePaths.GetSimultaneousRingPersonal(),
                     xsi => new SimultaneousRingPersonalProfileSetting
                     {
                         Enabled = xsi.active,

@@ -1,7 +1,7 @@
 namespace Device.Xsi
 {
     /// <summary>The service paths under services/ of the user's call settings.</summary>
-    public static class ClientBeanFramework
+    public static class ServicePaths
     {
         public static string GetCallForwardingAlways() => "CallForwardingAlways";
 

@@ -2,12 +2,12 @@ using System;
 using System.Threading.Tasks;
 using Device.Xsi.Client;
 using Device.Xsi.Client.Cti;
+using Device.Xsi.Client.EventArgs;
 using UC.Common;
 using UC.Common.Core;
 using UC.Common.Extensions;
 using UC.Common.Logging;
 using UC.Common.Preferences;
-using EventArgs = Device.Xsi.Client.EventArgs.CtiDataEventArgs;
 
 namespace Device.Xsi
 {
@@ -88,12 +88,12 @@ namespace Device.Xsi
 		/// <summary>
 		/// Direction is the only difference between this handler and the next one.
 		/// </summary>
-		private void Data_Sent(object _, EventArgs f)
+		private void Data_Sent(object _, CtiDataEventArgs f)
 		{
 			DataLogger.Log(DeviceProviders.CTI, DataDirection.Out, f.Buffer, f.Encoding);
 		}
 
-		private void Data_Received(object _, EventArgs f)
+		private void Data_Received(object _, CtiDataEventArgs f)
 		{
 			DataLogger.Log(DeviceProviders.CTI, DataDirection.In, f.Buffer, f.Encoding);
 		}

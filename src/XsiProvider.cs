@@ -132,7 +132,7 @@ namespace Device.Xsi
                 passwordExpiresUtc = DateTime.UtcNow.AddDays(profile.passwordExpiresDays);
             }
 
-            var result = new UserProfile
+            return new UserProfile
             {
                 Name = HttpUtility.HtmlDecode(profile.FullName).FixBrokenChars(),
                 Department = profile.additionalDetails.department,
@@ -142,8 +142,6 @@ namespace Device.Xsi
                 ExternalTel = dg.gd.t() + number.Tel,
                 PasswordExpiresUtc = passwordExpiresUtc,
             };
-
-            return result;
         }
 
         protected abstract Task<Client.Profile> InnerGetUserProfile(LoginCredentials credentials);
@@ -319,9 +317,9 @@ namespace Device.Xsi
             // is still null, so the endpoint goes into a new dictionary.
             if (Branding.Xsi.AllDevicesEndpoint.Value)
             {
-                var tupleDevice = DialingEndpointInfo.XsiNoneSet(Branding.Xsi.RingAllDevices.Value);
+                var allDevicesEndpoint = DialingEndpointInfo.XsiNoneSet(Branding.Xsi.RingAllDevices.Value);
                 dialingEndpoints = dialingEndpoints ?? new Dictionary<string, DialingEndpointInfo>();
-                dialingEndpoints.Add(tupleDevice.Id, tupleDevice);
+                dialingEndpoints.Add(allDevicesEndpoint.Id, allDevicesEndpoint);
             }
 
             // The provider's own user profile always goes first, ahead of any device profiles

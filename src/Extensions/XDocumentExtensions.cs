@@ -88,10 +88,10 @@ namespace Device.Xsi.Extensions
                     {
                         // Each element is taken from the endpoint-scoped path first, with the
                         // top-level xmpp path as the fallback.
-                        var ws1 =
+                        var xcapServer =
                             config.XPathSelectElement("//device/endpoint/xmpp/xcapServer") ??
                             config.XPathSelectElement("//xmpp/xcapServer");
-                        var ws2 =
+                        var line =
                             config.XPathSelectElement("//device/endpoint/line") ??
                             config.XPathSelectElement("//xmpp");
                         var oauth =
@@ -103,17 +103,17 @@ namespace Device.Xsi.Extensions
                         // every field is null.
                         if (deviceType == DeviceTypes.XlinkXsi || Branding.Current.TryGetStringOrDefault(Branding.Xsi.WdmAvailable, bool.FalseString).To(false))
                         {
-                            if (ws1 != null)
+                            if (xcapServer != null)
                             {
                                 var profile = new DeviceProfile(deviceLinePort)
                                 {
                                     DeviceClass = DeviceClass.SipClient,
                                     DeviceType = DeviceType.XlinkSip,
-                                    Server = ws1?.Element("url")?.Attribute("address")?.Value,
-                                    Domain = ws1?.Element("domain")?.Value,
-                                    Port = ws1?.Element("url")?.Attribute("port")?.Value.ToNullable<int>(),
+                                    Server = xcapServer?.Element("url")?.Attribute("address")?.Value,
+                                    Domain = xcapServer?.Element("domain")?.Value,
+                                    Port = xcapServer?.Element("url")?.Attribute("port")?.Value.ToNullable<int>(),
                                     Username = oauth?.Element("userName")?.Value,
-                                    Extension = ws2?.Element("userName")?.Value,
+                                    Extension = line?.Element("userName")?.Value,
                                     Password = oauth?.Element("password")?.Value,
                                 }.WithAudioInfo().WithNetworkInfo();
 
@@ -127,11 +127,11 @@ namespace Device.Xsi.Extensions
                                 {
                                     DeviceType = DeviceType.TetrixLink,
                                     DeviceClass = DeviceClass.Unknown,
-                                    Server = ws1?.Element("url")?.Attribute("address")?.Value,
-                                    Domain = ws1?.Element("domain")?.Value,
-                                    Port = ws1?.Element("url")?.Attribute("port")?.Value.ToNullable<int>(),
+                                    Server = xcapServer?.Element("url")?.Attribute("address")?.Value,
+                                    Domain = xcapServer?.Element("domain")?.Value,
+                                    Port = xcapServer?.Element("url")?.Attribute("port")?.Value.ToNullable<int>(),
                                     Username = oauth?.Element("userName")?.Value,
-                                    Extension = ws2?.Element("userName")?.Value,
+                                    Extension = line?.Element("userName")?.Value,
                                     Password = oauth?.Element("password")?.Value,
                                 };
                                 list.Add(profile);

@@ -648,14 +648,12 @@ namespace Device.Xsi.Client.Helpers
         /// <returns><see cref="RequestPayload"/></returns>
         internal static RequestPayload GetRemoteOfficeState(string baseUri, string userId)
         {
-            var result = new RequestPayload
+            return new RequestPayload
             {
                 uri = $"/{baseUri}/user/{userId}/services/remoteOffice",
                 method = UriPayload.Methods.Get,
                 @params = UriPayload.Params.Json
             };
-
-            return result;
         }
 
         /// <summary>
@@ -708,14 +706,12 @@ namespace Device.Xsi.Client.Helpers
         {
             // Reads from voicemailboxes/data, which is not the same path that DeleteMessage
             // deletes from.
-            var result = new RequestPayload
+            return new RequestPayload
             {
                 uri = $"/{baseUri}/user/{userId}/voicemailboxes/data",
                 method = UriPayload.Methods.Get,
                 @params = UriPayload.Params.Json
             };
-
-            return result;
         }
 
         /// <summary>
@@ -731,7 +727,7 @@ namespace Device.Xsi.Client.Helpers
         {
             // The channel uri sits directly under the base uri and has no user segment. The
             // defaults are 660 seconds, weight 100 and priority 1.
-            var result = new AddChannelRequest
+            return new AddChannelRequest
             {
                 uri = $"/{baseUri}/channel",
                 method = UriPayload.Methods.Post,
@@ -747,8 +743,6 @@ namespace Device.Xsi.Client.Helpers
                     expiresSpecified = true
                 }.ToXmlElement()
             };
-
-            return result;
         }
 
         /// <summary>
@@ -761,15 +755,13 @@ namespace Device.Xsi.Client.Helpers
         public static RequestPayload PutAgentState(string baseUri, string userId, CallCenter agent)
         {
             // Uses PUT on the profile/services/callCenter path, with the agent object as the body.
-            var result = new RequestPayload
+            return new RequestPayload
             {
                 uri = $"/{baseUri}/user/{userId}/profile/services/callCenter",
                 method = UriPayload.Methods.Put,
                 @params = UriPayload.Params.Json,
                 payload = agent.ToXmlElement()
             };
-
-            return result;
         }
         
         /// <summary>
@@ -888,15 +880,13 @@ namespace Device.Xsi.Client.Helpers
 
             var uri = $"/{baseUri}/user/{userId}/profile/portal/password";
 
-            var result = new RequestPayload
+            return new RequestPayload
             {
                 uri = uri,
                 method = UriPayload.Methods.Put,
                 @params = UriPayload.Params.Json,
                 payload = payload.ToXmlElement()
             };
-
-            return result;
         }
 
         /// <summary>
@@ -918,15 +908,13 @@ namespace Device.Xsi.Client.Helpers
                 }
             };
 
-            var result = new RequestPayload
+            return new RequestPayload
             {
                 uri = $"/{baseUri}/user/{userId}/profile/preferredanswerendpoint",
                 method = UriPayload.Methods.Put,
                 @params = UriPayload.Params.Json,
                 payload = payload.ToXmlElement()
             };
-
-            return result;
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace Device.Xsi
         #region Features
 
         private readonly XsiProfileSettingsFeature _profileSettings;
-        private readonly RunningTask _mask;
+        private readonly RunningTask _readerTask;
         private DirectoryMode _directoryMode;
         #endregion
 
@@ -209,7 +209,7 @@ namespace Device.Xsi
             _profileSettings = new XsiProfileSettingsFeature(this);
             // The reader starts during construction, so events queued before derived constructors
             // finish are already consumed.
-            _mask = RunningTask.Start(Watch);
+            _readerTask = RunningTask.Start(Watch);
         }
 
         /// <summary>
@@ -528,7 +528,7 @@ namespace Device.Xsi
             /// </remarks>
             private async Task<XsiCallCenter> ConvertCallCenter(CallCenterDetails cc)
             {
-                var agentDetailsTask = GetDispositionCodes(cc.serviceUserId);
+                var dispositionCodesTask = GetDispositionCodes(cc.serviceUserId);
                 var dnisTask = GetAcdDnis(cc.serviceUserId);
                 var userRawTask = GetUser(cc.serviceUserId);
                 // If the user lookup fails or returns null, the service user id is used as the
@@ -538,7 +538,7 @@ namespace Device.Xsi
                 // Each faulted task is then checked separately, and a failure leaves only that
                 // part missing.
                 await Task.WhenAll(
-                    TaskUtils.WaitSilent(() => agentDetailsTask),
+                    TaskUtils.WaitSilent(() => dispositionCodesTask),
                     TaskUtils.WaitSilent(() => dnisTask),
                     TaskUtils.WaitSilent(() => userRawTask));
                 UserAdditionalEnterpriseGroupDetails result = null;
@@ -550,7 +550,7 @@ namespace Device.Xsi
                     var last = HttpUtility.HtmlDecode(result.lastName).FixBrokenChars();
                     ownName = string.Join(" ", first, last);
                 }
-                var states = agentDetailsTask.Exception.IfNullOrDefault(e => agentDetailsTask.Result, e =>
+                var dispositionCodes = dispositionCodesTask.Exception.IfNullOrDefault(e => dispositionCodesTask.Result, e =>
                 {
                     Logger.Warning("Could not get dispotion codes: " + e.Message);
                     return null;
@@ -565,7 +565,7 @@ namespace Device.Xsi
                 var supervisors = _supervisors?.callCenters.Where(z => z.serviceUserID == cc.serviceUserId).SelectMany(k=>k.supervisorList).ToArray();
                 if (supervisors==null)
                     supervisors= new UserDetailInfo[0];
-                return new XsiCallCenter(this, _si.FixUserId(cc.serviceUserId), ownName, cc, supervisors, states, dnisResult);
+                return new XsiCallCenter(this, _si.FixUserId(cc.serviceUserId), ownName, cc, supervisors, dispositionCodes, dnisResult);
             }
 
             /// <summary>
@@ -775,7 +775,7 @@ namespace Device.Xsi
             public void HandleCallCenterMonitoringEvent(string id, CallCenterMonitoringEvent ccme)
             {
                 var ccmes = ccme.monitoringStatus;
-                var champ = Bundle.FromDictionary(new Dictionary<string, object>
+                var info = Bundle.FromDictionary(new Dictionary<string, object>
                 {
                     { BundleKeys.AverageHandlingTime, ccmes.averageHandlingTime.value },
                     { BundleKeys.AverageSpeedOfAnswer, ccmes.averageSpeedOfAnswer.value },
@@ -787,7 +787,7 @@ namespace Device.Xsi
                     { BundleKeys.NumAgentsStaffedUnavailable, ccmes.numStaffedAgentsUnavailable},
                     { BundleKeys.NumCallsInQueue, ccmes.numCallsInQueue.value}
                 });
-                RaiseCallCenterInfo(new CallCenterInfoEventArgs(id, champ));
+                RaiseCallCenterInfo(new CallCenterInfoEventArgs(id, info));
             }
 
             /// <summary>
@@ -809,8 +809,7 @@ namespace Device.Xsi
                 // Any non-null joined value counts as joined, including a false value.
                 var isJoined = !(aaj.ccAgentJoinUpdateData.joinInfo.joined == null);
                 _states[id] = isJoined;
-                var cce = new CallCenterInfoEventArgs(id, Bundle.FromDictionary(new Dictionary<string, object> { { BundleKeys.Available, isJoined } }));
-                RaiseCallCenterInfo(cce);
+                RaiseCallCenterInfo(new CallCenterInfoEventArgs(id, Bundle.FromDictionary(new Dictionary<string, object> { { BundleKeys.Available, isJoined } })));
             }
         }
 
@@ -881,12 +880,12 @@ namespace Device.Xsi
         protected abstract class XsiCallHistoryFeature<T> : Feature<T>, ICallHistoryFeature
             where T : XsiDevice
         {
-            private readonly XsiDevice _acdv;
+            private readonly XsiDevice _device;
 
             protected XsiCallHistoryFeature(T device)
                 : base(device)
             {
-                _acdv = device;
+                _device = device;
             }
 
             /// <summary>
@@ -905,21 +904,21 @@ namespace Device.Xsi
             /// </returns>
             public async Task<CallHistoryItem[]> FetchCallHistory()
             {
-                var s2 = await InnerFetchCallHistory();
+                var callLogs = await InnerFetchCallHistory();
 
-                if (s2 == null)
+                if (callLogs == null)
                 {
                     return new CallHistoryItem[0];
                 }
 
                 var items = new List<CallHistoryItem>();
 
-                Func<string, string, Contact> cf = (name, number) =>_acdv.CreateContact(new ContactInfo(number, name));
+                Func<string, string, Contact> cf = (name, number) =>_device.CreateContact(new ContactInfo(number, name));
 
                 // Each of the three lists may be absent, and a missing one adds nothing.
-                var itemsMissed = s2.missed.callLogsEntry?.Select(entry => CallHistoryItem.CreateMissed(cf, entry));
-                var itemsPlaced = s2.placed.callLogsEntry?.Select(entry => CallHistoryItem.CreatePlaced(cf, entry));
-                var itemsReceived = s2.received.callLogsEntry?.Select(entry => CallHistoryItem.CreateReceived(cf, entry));
+                var itemsMissed = callLogs.missed.callLogsEntry?.Select(entry => CallHistoryItem.CreateMissed(cf, entry));
+                var itemsPlaced = callLogs.placed.callLogsEntry?.Select(entry => CallHistoryItem.CreatePlaced(cf, entry));
+                var itemsReceived = callLogs.received.callLogsEntry?.Select(entry => CallHistoryItem.CreateReceived(cf, entry));
 
                 if (itemsMissed != null) items.AddRange(itemsMissed);
                 if (itemsPlaced != null) items.AddRange(itemsPlaced);
@@ -1043,7 +1042,7 @@ namespace Device.Xsi
                 public bool IsStatic { get; set; }
             }
             private readonly BlockingCollection<MonitoringRequest> _inmq;
-            private readonly RunningTask _mask;
+            private readonly RunningTask _consumer;
             private const int BatchSize = 100;
 
             protected abstract Task InnerPostBusyLampField(BusyLampField blf);
@@ -1054,7 +1053,7 @@ namespace Device.Xsi
             public XsiPeerFeature(T c) : base(c)
             {
                 _inmq = new BlockingCollection<MonitoringRequest>();
-                _mask = RunningTask.Start(async ct =>
+                _consumer = RunningTask.Start(async ct =>
                 {
                     var device = (XsiDevice)Device;
                     try
@@ -1072,8 +1071,8 @@ namespace Device.Xsi
                                     // The duplicate check includes the package and the IsSelf
                                     // flag, so one host may hold several subscriptions that differ
                                     // in either.
-                                    var erst = mgr.GetItems(z => z.IsSelf == request.IsSelf && z.HostId == request.Target && z.EventPackage == request.Package);
-                                    if (erst.Any())
+                                    var existing = mgr.GetItems(z => z.IsSelf == request.IsSelf && z.HostId == request.Target && z.EventPackage == request.Package);
+                                    if (existing.Any())
                                     {
                                         Logger.Warning("This monitoring request as already been registered");
                                         return true;
@@ -1122,7 +1121,7 @@ namespace Device.Xsi
                 {
                     // Cancelling stops the consumer, and its finally block fails every pending
                     // request.
-                    _mask.Cancel();
+                    _consumer.Cancel();
                 }
                 catch
                 {
@@ -1186,8 +1185,7 @@ namespace Device.Xsi
                 // Requests are serialised through one consumer task, so subscriptions for
                 // different peers are created one at a time.
                 _inmq.Add(c);
-                var res = await c.CompletionSource.Task;
-                return res;
+                return await c.CompletionSource.Task;
             }
 
             protected override MonitoredPeer CreateMonitoredPeer(Peer peer)
@@ -1340,11 +1338,11 @@ namespace Device.Xsi
                     return;
                 if (asi == null)
                     return;
-                var champ = new Dictionary<string, object>
+                var values = new Dictionary<string, object>
                 {
                     {BundleKeys.UserAgentState, new AgentStatePair(XsiDevice.XsiToXma.GetValueOrDefault(asi.state), asi.unavailableCode)}
                 };
-                ((Bundle)target.Info).UpdateFrom(champ);
+                target.Info.UpdateFrom(values);
             }
         }
         #endregion
@@ -1585,12 +1583,12 @@ namespace Device.Xsi
             var r = call.remoteParty.name;
             string alt = null;
             string altName = null;
-            Contact acsdCaller = null;
+            Contact acdGroup = null;
             string agentCallerId = null;
-            var out1 = !call.IsIncoming;
-            var dir = out1 ? CallDirection.Outbound : CallDirection.Inbound;
+            var isOutgoing = !call.IsIncoming;
+            var dir = isOutgoing ? CallDirection.Outbound : CallDirection.Inbound;
             // The tel prefix is stripped only on outgoing calls.
-            if (out1 && n.StartsWith(Constants.TelPrefix))
+            if (isOutgoing && n.StartsWith(Constants.TelPrefix))
                 n = n.Substring(Constants.TelPrefix.Length);
 
             // A name equal to the number, or exactly "anonymous", is shown as unknown.
@@ -1614,7 +1612,7 @@ namespace Device.Xsi
                 var acdNumber = call.acdCallInfo?.acdNumber?.Value.Replace(Constants.SipPrefix, string.Empty) ??
                                 Constants.UnknownDialString;
                 var acdName = call.acdCallInfo?.acdName;
-                acsdCaller = CreateContact(new ContactInfo(acdNumber, acdName));
+                acdGroup = CreateContact(new ContactInfo(acdNumber, acdName));
                 agentCallerId = call.acdCallInfo?.acdUserId;
             }
             else if (call.acdOutgoingCallInfo != null)
@@ -1622,7 +1620,7 @@ namespace Device.Xsi
                 var acdNumber = call.acdOutgoingCallInfo?.acdNumber?.Value.Replace(Constants.SipPrefix, string.Empty) ??
                                 Constants.UnknownDialString;
                 var acdName = call.acdOutgoingCallInfo?.acdName;
-                acsdCaller = CreateContact(new ContactInfo(acdNumber, acdName));
+                acdGroup = CreateContact(new ContactInfo(acdNumber, acdName));
                 agentCallerId = call.acdOutgoingCallInfo?.acdUserId;
             }
             var a = CreateContact(new ContactInfo(n, r));
@@ -1638,8 +1636,7 @@ namespace Device.Xsi
             }
             else if (call.endpoint is BroadWorksAnywhereEndpoint)
             {
-                var bwudi = ((BroadWorksAnywhereEndpoint) call.endpoint);
-                var wa = bwudi.address.Value.StripPrefix(Constants.SipPrefix, StringComparison.OrdinalIgnoreCase);
+                var wa = ((BroadWorksAnywhereEndpoint) call.endpoint).address.Value.StripPrefix(Constants.SipPrefix, StringComparison.OrdinalIgnoreCase);
                 // Numbers starting with the standard plus are rebuilt through the area provider
                 // into a local dial string.
                 if (wa.StartsWith(Constants.StandardPlus))
@@ -1653,13 +1650,13 @@ namespace Device.Xsi
             var info = new CallUpdateInfo(call.callId)
             {
                 Direction = dir,
-                IsCallerOwner = out1 && a2 == null,
-                Caller = out1 ? a2 : a,
-                IsCalledOwner = !out1 && a2 == null,
-                Called = out1 ? a : a2,
+                IsCallerOwner = isOutgoing && a2 == null,
+                Caller = isOutgoing ? a2 : a,
+                IsCalledOwner = !isOutgoing && a2 == null,
+                Called = isOutgoing ? a : a2,
                 StartTimeUtc = call.startTime.DateTimeFromUnixTimestampMillis(),
                 State = state,
-                AcdGroup = acsdCaller,
+                AcdGroup = acdGroup,
                 AcdGroupId = agentCallerId,
                 EndpointReplace = endPointReplace,
                 Data = call
@@ -1693,7 +1690,7 @@ namespace Device.Xsi
             }
             // A held event only counts as OnHold when the call state really is Held. Otherwise it
             // falls through to -1.
-            if (ed is CallHeldEvent && (ed as CallHeldEvent).call.state == XsiCallState.Held)
+            if (ed is CallHeldEvent && ed.call.state == XsiCallState.Held)
             {
                 return CallState.OnHold;
             }
@@ -1715,7 +1712,7 @@ namespace Device.Xsi
             }
             if (ed is CallOriginatingEvent)
             {
-                return (ed as CallOriginatingEvent).call.state == XsiCallState.Alerting ? CallState.Connecting : CallState.Pending;
+                return ed.call.state == XsiCallState.Alerting ? CallState.Connecting : CallState.Pending;
             }
             if (ed is CallTransferredEvent || ed is CallForwardedEvent)
             {
@@ -1763,7 +1760,7 @@ namespace Device.Xsi
         {
             try
             {
-                _mask?.Cancel();
+                _readerTask?.Cancel();
             }
             catch
             {

@@ -42,7 +42,7 @@ namespace Device.Xsi.Client.Cti
 
 		private readonly AsyncLock sendLock = new AsyncLock();
 
-		private int port = 8011;
+		private int port = DefaultPort;
 
 		private string primaryApplicationId = Guid.NewGuid().ToString();
 
@@ -53,7 +53,7 @@ namespace Device.Xsi.Client.Cti
 			new XmlQualifiedName(gd.CE(), gd.Ce())
 		});
 
-		private static readonly Encoding staticencoding = Encoding.GetEncoding(gd.BO());
+		private static readonly Encoding textEncoding = Encoding.GetEncoding(gd.BO());
 
 		private readonly object lastKeepAliveLock = new object();
 
@@ -197,10 +197,10 @@ namespace Device.Xsi.Client.Cti
 				{
 					if (resolveIp)
 					{
-						Heijden.DNS.Response response2 = await resolver.Query(item, Heijden.DNS.QType.A, Heijden.DNS.QClass.IN);
-						if (StringExtensions.IsNullOrEmpty(response2.Error) && response2.RecordsA.Any())
+						Heijden.DNS.Response addressResponse = await resolver.Query(item, Heijden.DNS.QType.A, Heijden.DNS.QClass.IN);
+						if (StringExtensions.IsNullOrEmpty(addressResponse.Error) && addressResponse.RecordsA.Any())
 						{
-							list.AddRange(from n in response2.RecordsA
+							list.AddRange(from n in addressResponse.RecordsA
 							select n.Address.ToString());
 						}
 					}
@@ -241,7 +241,7 @@ namespace Device.Xsi.Client.Cti
 		/// </summary>
 		public static async Task<XsiCtiClient> FromBranding(string user, string password, string server)
 		{
-			ParseUrl(server, out string host, out int localport, out bool localisSecure, out string localactions, out string localevents);
+			ParseUrl(server, out string host, out int port, out bool isSecure, out string actions, out string events);
 			string[] hosts = new string[1]
 			{
 				host
@@ -250,27 +250,26 @@ namespace Device.Xsi.Client.Cti
 			{
 				// DNS results replace the host from the URL only when the lookup returns at least
 				// one entry.
-				string[] array = await ResolveDns(Branding.Xsi.ServerLookup.Value);
-				if (array != null && array.Length != 0)
+				string[] resolvedHosts = await ResolveDns(Branding.Xsi.ServerLookup.Value);
+				if (resolvedHosts != null && resolvedHosts.Length != 0)
 				{
-					hosts = array;
+					hosts = resolvedHosts;
 				}
 			}
-			string[] array2 = hosts;
-			foreach (string text in array2)
+			foreach (string candidateHost in hosts)
 			{
 				XsiCtiClient xsiCtiClient = null;
 				try
 				{
 					xsiCtiClient = new XsiCtiClient
 					{
-						Host = text,
-						Port = localport,
+						Host = candidateHost,
+						Port = port,
 						Username = user,
 						Password = password,
-						Actions = localactions,
-						Events = localevents,
-						Secure = localisSecure
+						Actions = actions,
+						Events = events,
+						Secure = isSecure
 					};
 					await xsiCtiClient.ConnectAsync();
 					return xsiCtiClient;
@@ -582,7 +581,7 @@ namespace Device.Xsi.Client.Cti
 			{
 				requestId = requestId,
 				ItemElementName = ItemChoiceType.credentials,
-				Item = GetCredentialsAsXmlElement(),
+				Item = GetCredentialsBytes(),
 				Item1 = request.ToXmlElement()
 			};
 			// Continuations run asynchronously so that SetResult in HandleResponse does not run
@@ -672,8 +671,7 @@ namespace Device.Xsi.Client.Cti
 
 		private Task SendMessage<T>(T request)
 		{
-			string s = ObjectExtensions.SerializeToXml(request, emptyNamespaces);
-			byte[] bytes = Encoding.UTF8.GetBytes(s);
+			byte[] bytes = Encoding.UTF8.GetBytes(ObjectExtensions.SerializeToXml(request, emptyNamespaces));
 			return SendMessage(bytes);
 		}
 
@@ -698,7 +696,7 @@ namespace Device.Xsi.Client.Cti
 			}
 		}
 
-		private byte[] GetCredentialsAsXmlElement()
+		private byte[] GetCredentialsBytes()
 		{
 			return Encoding.UTF8.GetBytes(Username + gd.Bn() + Password);
 		}
@@ -713,18 +711,18 @@ namespace Device.Xsi.Client.Cti
 		/// before handing them on. The text reader can return zero or several complete documents
 		/// per chunk, keeping any partial document for the next call.
 		/// </summary>
-		private async Task OnDataReceived(byte[] data, int bytes)
+		private async Task OnDataReceived(byte[] data, int count)
 		{
-			byte[] array = new byte[bytes];
-			Array.Copy(data, array, bytes);
+			byte[] chunk = new byte[count];
+			Array.Copy(data, chunk, count);
 			if (MaybeRaiseReceive())
 			{
-				this.Received?.Invoke(this, new CtiDataEventArgs(array));
+				this.Received?.Invoke(this, new CtiDataEventArgs(chunk));
 			}
-			string @string = staticencoding.GetString(array);
-			foreach (XmlDocument item2 in reader.Append(@string))
+			string text = textEncoding.GetString(chunk);
+			foreach (XmlDocument document in reader.Append(text))
 			{
-				dispatcher.DispatchDocument(item2);
+				dispatcher.DispatchDocument(document);
 			}
 		}
 

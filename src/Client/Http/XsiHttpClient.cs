@@ -361,9 +361,8 @@ namespace Device.Xsi.Client.Http
 
         public Task CallCenterRequest(CallCenter payload)
         {
-            var xml = payload.SerializeToXml();
             return RequestAsync(HttpMethod.Put, Actions,
-                "v2.0/user/" + Username + "/executive/callCenterRequest", xml);
+                "v2.0/user/" + Username + "/executive/callCenterRequest", payload.SerializeToXml());
         }
 
         public Task<CallStartInfo> MakeCall(string destination, string location, string locationAddress,
@@ -601,8 +600,8 @@ namespace Device.Xsi.Client.Http
                             var redirectUri = new Uri(response.Headers.Location.GetLeftPart());
                             if (FollowRedirect)
                             {
-                                // Each redirect resolves the new host again and recurses. The
-                                // shown code sets no depth limit on this recursion.
+                                // Each redirect resolves the new host again and recurses, with no
+                                // depth limit.
                                 var ipAddress = await ResolveAddress(redirectUri);
                                 return await RequestAsync(method, type, name, payload, auth, logRequest, logResponse,
                                     new Tuple<Uri, IPAddress>(redirectUri, ipAddress));
@@ -724,8 +723,7 @@ namespace Device.Xsi.Client.Http
                         if (!eventUrl.IsNullOrEmpty() &&
                             new Uri(eventUrl).Host.Equals(new Uri(previousUrl).Host, StringComparison.OrdinalIgnoreCase))
                         {
-                            var newEventUri = new UriBuilder(uri) {Path = client.Events};
-                            eventUrl = newEventUri.ToString();
+                            eventUrl = new UriBuilder(uri) {Path = client.Events}.ToString();
                         }
 
                         // The failed client is disposed before the next attempt. The successful
@@ -751,8 +749,7 @@ namespace Device.Xsi.Client.Http
         private static async Task<IPAddress> ResolveAddress(Uri uri)
         {
             var entry = await Dns.GetHostEntryAsync(uri.Host);
-            var ipAddress = entry.AddressList.OrderBy(a => Guid.NewGuid()).FirstOrDefault();
-            return ipAddress;
+            return entry.AddressList.OrderBy(a => Guid.NewGuid()).FirstOrDefault();
         }
 
         /// <summary>
@@ -773,8 +770,7 @@ namespace Device.Xsi.Client.Http
             // request goes to the configured host as is.
             if (!IsCustomEventsUrl && (type == Events || isEvents))
             {
-                var uri = endpoint.Item1;
-                requestUri = new UriBuilder(uri) {Host = endpoint.Item2.ToString()}.Uri;
+                requestUri = new UriBuilder(endpoint.Item1) {Host = endpoint.Item2.ToString()}.Uri;
                 cookieHeader = _cookieContainer.GetCookieHeader(new Uri(endpoint.Item1, relative));
             }
             else

@@ -1623,8 +1623,8 @@ namespace Device.Xsi
                 acdGroup = CreateContact(new ContactInfo(acdNumber, acdName));
                 agentCallerId = call.acdOutgoingCallInfo?.acdUserId;
             }
-            var a = CreateContact(new ContactInfo(n, r));
-            var a2 = alt==null?null : CreateContact(new ContactInfo(alt, altName));
+            var remoteContact = CreateContact(new ContactInfo(n, r));
+            var alternateContact = alt==null?null : CreateContact(new ContactInfo(alt, altName));
             string endPointReplace = null;
             if (call.endpoint is AccessEndpoint)
             {
@@ -1650,10 +1650,10 @@ namespace Device.Xsi
             var info = new CallUpdateInfo(call.callId)
             {
                 Direction = dir,
-                IsCallerOwner = isOutgoing && a2 == null,
-                Caller = isOutgoing ? a2 : a,
-                IsCalledOwner = !isOutgoing && a2 == null,
-                Called = isOutgoing ? a : a2,
+                IsCallerOwner = isOutgoing && alternateContact == null,
+                Caller = isOutgoing ? alternateContact : remoteContact,
+                IsCalledOwner = !isOutgoing && alternateContact == null,
+                Called = isOutgoing ? remoteContact : alternateContact,
                 StartTimeUtc = call.startTime.DateTimeFromUnixTimestampMillis(),
                 State = state,
                 AcdGroup = acdGroup,

@@ -567,7 +567,7 @@ namespace Device.Xsi
                 if (number.IsNullOrEmpty())
                     return number;
 
-                if (number.StartsWith(Language.AppProtocol2, StringComparison.OrdinalIgnoreCase))
+                if (number.StartsWith(Language.TelPrefix, StringComparison.OrdinalIgnoreCase))
                 {
                     return UC.Common.Localization.AreaProvider.Default.CreateNumber(number, Device.Area).DialString;
                 }
@@ -766,9 +766,9 @@ namespace Device.Xsi
                     switch (mode)
                     {
                         case DirectoryMode.Enterprise:
-                            return await client.GetEnterpriseDirectories(CancellationToken.None, start, count, DictionaryUtils.CreateStringDictionaryAndAdd(Language.AppLetter3, userId));
+                            return await client.GetEnterpriseDirectories(CancellationToken.None, start, count, DictionaryUtils.CreateStringDictionaryAndAdd(Language.UserId, userId));
                         case DirectoryMode.Group:
-                            return await client.GetGroupDirectories(CancellationToken.None, start, count, DictionaryUtils.CreateStringDictionaryAndAdd(Language.AppLetter3, userId));
+                            return await client.GetGroupDirectories(CancellationToken.None, start, count, DictionaryUtils.CreateStringDictionaryAndAdd(Language.UserId, userId));
                         default:
                             throw new NotSupportedException(mode.ToString());
                     }
@@ -816,7 +816,7 @@ namespace Device.Xsi
                 {
                     var d = conn.Profile.DirectoryMode;
 
-                    var parameters = DictionaryUtils.CreateStringDictionaryAndAdd(Language.AppLetter3, conn.Props().FixUserId(userId));
+                    var parameters = DictionaryUtils.CreateStringDictionaryAndAdd(Language.UserId, conn.Props().FixUserId(userId));
 
                     IXsiGroup group;
                     if (d == DirectoryMode.Enterprise)

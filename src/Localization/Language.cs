@@ -4,10 +4,10 @@ namespace Device.Xsi.Localization
     public static class Language
     {
         /// <summary>The directory filter on a user's id.</summary>
-        public static string AppLetter3 => "userId";
+        public static string UserId => "userId";
 
         /// <summary>The prefix of numbers that are turned into a local dial string.</summary>
-        public static string AppProtocol2 => "tel:";
+        public static string TelPrefix => "tel:";
 
         public static string XsiCtiKeepAliveError => "No keep-alive from the CTI server within 60 seconds";
 
